@@ -1,0 +1,11 @@
+using System;
+
+namespace RALNORIA.Base.Download
+{
+    public class DownloadErrorEventArgs : EventArgs
+    {
+        public DownloadState State { get; internal set; }
+
+        public Exception Exception { get; internal set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading;
+
+using RALNORIA.Interpreter;
+
+namespace RALNORIA.Base.Download
+{
+	internal class StateObjectPF
+	{
+		internal const int BufferSize = 2048;
+
+		internal Socket client;
+		internal bool hasError;
+		internal InterpreterPF interpreter;
+		internal byte[] buffer = new byte[BufferSize];
+		internal List<byte> data = new List<byte>();
+		internal int maxProgress = 1;
+
+		internal ManualResetEvent connectDone = new ManualResetEvent(false);
+		internal ManualResetEvent sendDone = new ManualResetEvent(false);
+		internal ManualResetEvent receiveDone = new ManualResetEvent(false);
+	}
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+
+using RALNORIA.Base.Modbus.Config;
+
+namespace RALNORIA.Settings.Forms
+{
+    public interface IChild
+    {
+        Form Form { get; }
+
+        string Title { get; }
+
+        bool UpdateFormFormConfig(Config config);
+
+        bool UpdateConfigFormForm(Config config);
+    }
+}

@@ -1,0 +1,11 @@
+namespace RALNORIA.Settings.Items
+{
+    using System.Collections.Generic;
+
+    public class ListItem : BaseItem
+    {
+        public List<string> Items { get; set; }
+
+        public int Value { get; set; }
+    }
+}
