@@ -542,7 +542,7 @@ namespace RALNORIA.Base.Modbus.Config
                 }
                 CommandReadFunction3 command = new CommandReadFunction3(NetNumber, (ushort)(ADDRESS + num), (ushort)read);
                 var (result, data) = command.Excute(dc);
-                if (result.Type != ResultType.OK || data.Length != read * 2)
+                if (result.Type != ResultType.Ok || data.Length != read * 2)
                 {
                     return false;
                 }
@@ -638,7 +638,7 @@ namespace RALNORIA.Base.Modbus.Config
                         return Tuple.Create(false, "Cancel operation.");
                     }
                     var (result, _) = t.Excute(dc);
-                    if (result.Type == ResultType.OK)
+                    if (result.Type == ResultType.Ok)
                     {
                         break;
                     }

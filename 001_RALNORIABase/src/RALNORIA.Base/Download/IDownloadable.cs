@@ -3,7 +3,7 @@ using System;
 
 namespace RALNORIA.Base.Download
 {
-    public interface IDownloadable
+    public partial interface IDownloadable
     {
         /// <summary>
         /// رخداد وضعیت دانلود (برقراری ارتباط با واحد)

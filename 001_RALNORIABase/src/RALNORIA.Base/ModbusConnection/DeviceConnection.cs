@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using RALNORIA.Base.Modbus;
 namespace RALNORIA.Base.ModbusConnection

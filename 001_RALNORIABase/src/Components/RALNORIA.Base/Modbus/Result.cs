@@ -18,7 +18,7 @@ namespace RALNORIA.Base.Modbus
 
             Type = type;
 
-            if (type == ResultType.Unknown)
+            if (type == ResultType.Ok)
             {
                 ErrorCode = 0;
                 ErrorMessage = string.Empty;
@@ -33,7 +33,7 @@ namespace RALNORIA.Base.Modbus
         internal Result(ResultType type, string errorMessage)
         {
             if (type == ResultType.Error) throw new System.Exception("Use other costructor");
-            if (type == ResultType.Unknown) throw new System.Exception("Use other costructor");
+            if (type == ResultType.Ok) throw new System.Exception("Use other costructor");
 
             Type = type;
 

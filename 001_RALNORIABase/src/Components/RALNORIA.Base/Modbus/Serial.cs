@@ -34,7 +34,7 @@ namespace RALNORIA.Base.Modbus
 
             (r, d) = f.Excute(dc);
 
-            if ((r.Type != ResultType.Unknown) || (d.Length != 14)) return false;
+            if ((r.Type != ResultType.Ok) || (d.Length != 14)) return false;
 
             List<byte> t = new List<byte>();
 

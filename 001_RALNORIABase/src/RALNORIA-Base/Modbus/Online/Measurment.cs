@@ -734,7 +734,7 @@ namespace RALNORIA.Base.Modbus.Online
     public bool Read(DeviceConnection dc)
     {
       var (resut, data) = cmd.Excute(dc);
-      if (resut.Type == Result.ResultType.OK)
+      if (resut.Type == ResultType.Ok)
       {
         this.data = data;
         this.dic = new Dictionary<Field, float>();

@@ -1,3 +1,4 @@
+using System;
 using RALNORIA.Base.Modbus;
 namespace RALNORIA.Base.ModbusConnection.Net
 {

@@ -84,7 +84,7 @@ namespace RALNORIA.Base.Modbus
 
             (r, d) = dc.SendAndRecieve(this);
 
-            if (r.Type == ResultType.Unknown) return Interpreter(r, d);
+            if (r.Type == ResultType.Ok) return Interpreter(r, d);
 
             return Tuple.Create(r, d);
         }
@@ -92,7 +92,7 @@ namespace RALNORIA.Base.Modbus
        
         protected virtual Tuple<Result, byte[]> Interpreter(Result res, byte[] data)
         {
-            if ((res.Type == ResultType.Unknown) && (data.Length == 4))
+            if ((res.Type == ResultType.Ok) && (data.Length == 4))
             {
                 return Tuple.Create(res, new byte[0]);
             }

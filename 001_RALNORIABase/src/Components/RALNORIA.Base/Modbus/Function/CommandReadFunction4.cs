@@ -18,7 +18,7 @@ namespace RALNORIA.Base.Modbus
 
         protected override Tuple<Result, byte[]> Interpreter(Result res, byte[] data)
         {
-            if ((res.Type == ResultType.Unknown) && (data.Length == (Count * 2 + 1)) && (data[0] == Count * 2))
+            if ((res.Type == ResultType.Ok) && (data.Length == (Count * 2 + 1)) && (data[0] == Count * 2))
             {
                 var t = data.ToList();
                 t.RemoveAt(0);

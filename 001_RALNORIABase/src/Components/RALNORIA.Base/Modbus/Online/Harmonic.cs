@@ -22,7 +22,7 @@ namespace RALNORIA.Base.Modbus.Online
 
             (r, d) = cmd.Excute(dc);
 
-            if (r.Type == ResultType.Unknown)
+            if (r.Type == ResultType.Ok)
             {
                 data = new float[40];
                 for (int i = 0; i < 40; i++)

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace RALNORIA.UI
+{
+    public class AboutButton : Button
+    {
+        public AboutButton()
+        {
+            BackgroundImage = Properties.Resources.about;
+            BackgroundImageLayout = ImageLayout.Center;
+        }
+    }
+}
