@@ -60,7 +60,7 @@ namespace RALNORIA.Settings.ItemsForm
             this.ShowValueInControls();
         }
 
-        protected static List<string> GenerateListFromEnum<T>(int indexDescription)
+        protected static List<string> GenerateListFromEnum<T>(int indexDescription = 0)
             where T : Enum
         {
             var items = new List<string>();

@@ -58,14 +58,14 @@ namespace RALNORIA.Settings.Forms
                 DropoutValue = (ushort)((RangeItem) items[4]).Value, 
                 DropoutDelay = (ushort)((RangeItem) items[5]).Value,
             };
-            c.set_Children(type, child);
+            c[type] = child;
 
             return true;
         }
 
         public bool UpdateFormFormConfig(Config config)
         {
-            if (!(config.get_Children(typeof(T)) is DigitalOutputBase child))
+            if (!(config[typeof(T)] is DigitalOutputBase child))
             {
                 return false;
             }

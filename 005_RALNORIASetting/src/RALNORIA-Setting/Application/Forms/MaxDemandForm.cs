@@ -66,7 +66,7 @@ namespace RALNORIA.Settings.Forms
             var slidingItem = (ListItem) items[2];
             var list = SMAH1.EnumInfoBase<MaxDemand.WindowTime>.GetFieldDescription((MaxDemand.WindowTime)
                 (ushort) ((ListItem) items[1]).Value,
-                type == MaxDemand.DemandType.Sliding ? 1 : 0).Split(' ').ToList();
+                type == MaxDemand.DemandType.SlidingWindows ? 1 : 0).Split(' ').ToList();
             
             slidingItem.Items.Clear();
             slidingItem.Items.AddRange(list);
@@ -102,7 +102,7 @@ namespace RALNORIA.Settings.Forms
             ((ListItem) items[3]).Value = (int) child.ResetMode;
             UpdateSlidingTime(child.WindowTimeMinute, child.Type);
 
-            if (child.Type == MaxDemand.DemandType.Sliding)
+            if (child.Type == MaxDemand.DemandType.SlidingWindows)
             {
                 ((ListItem) items[2]).Value = child.SlidingTimeMinute;
             }

@@ -484,17 +484,17 @@ namespace RALNORIA.Settings
                     {
                         if(t == typeof(RALNORIA.Base.Modbus.Config.DateTime))
                         {
-                            write.Children[typeof(RALNORIA.Base.Modbus.Config.DateTime)] = null;
+                            write[typeof(RALNORIA.Base.Modbus.Config.DateTime)] = null;
                         }
                         else
                         {
                             // if there is no change in a part, do not write it
-                            ConfigChild writeChild = write.Children[t];
-                            ConfigChild readChild = read.Children[t];
+                            ConfigChild writeChild = write[t];
+                            ConfigChild readChild = read[t];
 
                             if(writeChild != null && writeChild.EqualWith(readChild) )
                             {
-                                write.Children[t] = null;
+                                write[t] = null;
                             }
                         }
                     }
