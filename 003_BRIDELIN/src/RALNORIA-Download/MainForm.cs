@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using RALNORIA.Base.Download;
 using RALNORIA.Interpreter;
 using RALNORIA.UI;
+using ExportData = RALNORIA.Base.Download.ExportData;
 
 namespace RALNORIA.Download {
     public partial class MainForm : Form {
@@ -412,15 +413,15 @@ namespace RALNORIA.Download {
 
                 List<DownloadTextType> listDownloadType = new List<DownloadTextType>();
                 if (settings.DownloadMeter) { 
-                    listDownloadType.Add(DownloadTextType.METER);
+                    listDownloadType.Add(DownloadTextType.Meter);
                 }
                 if (settings.DownloadDemand) {
-                    listDownloadType.Add(DownloadTextType.DEMAND);
+                    listDownloadType.Add(DownloadTextType.Demand);
                 }
                 if (settings.DownloadMinMax) {
-                    listDownloadType.Add(DownloadTextType.MINMAX);
+                    listDownloadType.Add(DownloadTextType.MinMax);
                 }
-                listDownloadType.Add(DownloadTextType.INFO);
+                listDownloadType.Add(DownloadTextType.SysInfo);
                 for (int i = 0; i < listDownloadType.Count; i++)
                 {
                     DownloadTextType t = listDownloadType[i];
@@ -435,7 +436,7 @@ namespace RALNORIA.Download {
                         if (string.IsNullOrEmpty(error)) {
                             dic.Add(t, string.Empty);
 
-                            if (t == DownloadTextType.INFO)
+                            if (t == DownloadTextType.SysInfo)
                             {
                                 dic[t] = string.Format("{0}\r\n\r\nDownload at {1}", ((DownloadText)dl).Result, DateTime.Now.ToString("dd MMM yyyy HH:mm:ss", CultureInfo.GetCultureInfo("en-US")));
                             }
@@ -462,10 +463,10 @@ namespace RALNORIA.Download {
                         result.Clear();
                     }
                     else {
-                        result.Meter = dic.ContainsKey(DownloadTextType.METER) ? dic[DownloadTextType.METER] : string.Empty;
-                        result.Demand = dic.ContainsKey(DownloadTextType.DEMAND) ? dic[DownloadTextType.DEMAND] : string.Empty;
-                        result.MinMax = dic.ContainsKey(DownloadTextType.MINMAX) ? dic[DownloadTextType.MINMAX] : string.Empty;
-                        result.Info = dic.ContainsKey(DownloadTextType.INFO) ? dic[DownloadTextType.INFO] : string.Empty;
+                        result.Meter = dic.ContainsKey(DownloadTextType.Meter) ? dic[DownloadTextType.Meter] : string.Empty;
+                        result.Demand = dic.ContainsKey(DownloadTextType.Demand) ? dic[DownloadTextType.Demand] : string.Empty;
+                        result.MinMax = dic.ContainsKey(DownloadTextType.MinMax) ? dic[DownloadTextType.MinMax] : string.Empty;
+                        result.Info = dic.ContainsKey(DownloadTextType.SysInfo) ? dic[DownloadTextType.SysInfo] : string.Empty;
                     }
 
                     // remove handle for cancel download
@@ -488,7 +489,7 @@ namespace RALNORIA.Download {
             {
                 dl.DownloadState += (s, ee) =>
                 {
-                    if (ee.State == DownloadState.RECEIVED)
+                    if (ee.State == DownloadState.Received)
                     {
                         this.SetWaitText(string.Format("{0} - {1}: {2}", title, EnumInfoBase<DownloadState>.GetFieldDescription(ee.State, 0), Unitilty.SizeSuffix(ee.ReceiveCount, 1)));
 

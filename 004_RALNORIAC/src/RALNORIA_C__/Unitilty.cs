@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace RALNORIA.Interpreter
 {
@@ -12,8 +14,26 @@ namespace RALNORIA.Interpreter
         Unsigned = 2
     }
 
-    internal static class Unitilty
+    public static class Unitilty
     {
+        private static readonly string[] sizeSuffixes = { "bytes", "KB", "MB", "GB" };
+
+        /// <summary>
+        /// Size in bytes as text with its suffix, e.g. "12.3 KB".
+        /// </summary>
+        public static string SizeSuffix(int bytes, int decimals)
+        {
+            decimal size = bytes;
+            int magnitude = 0;
+            while (Math.Abs(size) >= 1024 && magnitude < sizeSuffixes.Length - 1)
+            {
+                size /= 1024;
+                magnitude++;
+            }
+
+            return size.ToString("F" + decimals, CultureInfo.InvariantCulture) + " " + sizeSuffixes[magnitude];
+        }
+
         internal static decimal CreateMaxValue(int nibbleCount, bool isSign)
         {
             var l = new List<byte>();
