@@ -25,12 +25,12 @@ namespace RALNORIA.DnpMap.SubForm
             InitializeComponent();
 
             // Title
-            this.Text = EnumInfo<CellType>.GetFieldDescription(CellType.BinaryOutput);
+            this.Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.BinaryOutput);
 
             // 讓 DataGridView 中用來選擇的 RadioButton 顯示中、英文
             var allcombos = Enum.GetNames(typeof(ClassType)).Select(x => new
             {
-                Name = EnumInfo<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x)),
+                Name = EnumInfoBase<ClassType>.GetFieldDescription((ClassType)Enum.Parse(typeof(ClassType), x)),
                 Value = (byte)Enum.Parse(typeof(ClassType), x)
             }).ToList();
             this.Column4.DataSource = allcombos;
@@ -60,7 +60,7 @@ namespace RALNORIA.DnpMap.SubForm
             dtDgv.Columns.Add("EnableP", typeof(bool));
             dtDgv.Columns.Add("EnableL", typeof(bool));
 
-            foreach (BinaryOutputField e in EnumInfo<BinaryOutputField>.GetFields())
+            foreach (BinaryOutputField e in EnumInfoBase<BinaryOutputField>.GetFields())
             {
                 var info = BinaryOutputFieldInfo.Of(e);
                 dicShow.Add(info.Title, true);

@@ -140,7 +140,7 @@ namespace RALNORIA.DnpMap.SubForm
             DataRow row = dtDgv.NewRow();
             row[0] = 0;
             row[1] = title;
-            row[2] = state.Class == ClassType.Class_1;
+            row[2] = state.Class == ClassType.Class0;
             row[3] = state.COS;
 
             return row;
@@ -157,7 +157,7 @@ namespace RALNORIA.DnpMap.SubForm
             string name = row[1].ToString();
 
             cell.Index = map.Forward[name];
-            cell.Class = ((bool)row[2]) ? ClassType.Class_1 : ClassType.Class_none;
+            cell.Class = ((bool)row[2]) ? ClassType.Class0 : ClassType.None;
             cell.COS = (bool)row[3];
 
             return cell;
