@@ -47,10 +47,16 @@ namespace DataGridViewRadioButtonElements
             return string.IsNullOrEmpty(name) ? item : TypeDescriptor.GetProperties(item)[name].GetValue(item);
         }
 
+        /// <summary>Reads DataSource again; rows made from now on are high enough for the displayed items.</summary>
         public void NotifyItemsCollectionChanged()
         {
             items = null;
-            DataGridView?.InvalidateColumn(Index);
+            if (DataGridView != null)
+            {
+                int shown = MaxDisplayedItems > 0 ? Math.Min(MaxDisplayedItems, Items.Count) : Items.Count;
+                DataGridView.RowTemplate.Height = Math.Max(DataGridView.RowTemplate.Height, shown * DataGridViewRadioButtonCell.ITEM_HEIGHT + 4);
+                DataGridView.InvalidateColumn(Index);
+            }
         }
 
         public override object Clone()
@@ -66,7 +72,7 @@ namespace DataGridViewRadioButtonElements
 
     public class DataGridViewRadioButtonCell : DataGridViewCell
     {
-        private const int ITEM_HEIGHT = 18;
+        internal const int ITEM_HEIGHT = 18;
 
         private List<KeyValuePair<string, object>> Items =>
             (OwningColumn as DataGridViewRadioButtonColumn)?.Items ?? new List<KeyValuePair<string, object>>();
@@ -102,6 +108,7 @@ namespace DataGridViewRadioButtonElements
             DataGridViewElementStates cellState, object value, object formattedValue, string errorText,
             DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
+            graphics.SetClip(cellBounds);
             bool selected = (cellState & DataGridViewElementStates.Selected) != 0;
             using (var back = new SolidBrush(selected ? cellStyle.SelectionBackColor : cellStyle.BackColor))
             {
@@ -119,6 +126,7 @@ namespace DataGridViewRadioButtonElements
                     new Rectangle(glyph.Right + 3, glyph.Y - 2, cellBounds.Right - glyph.Right - 4, ITEM_HEIGHT), fore,
                     TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             }
+            graphics.ResetClip();
         }
 
         protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
