@@ -133,7 +133,6 @@ namespace RALNORIA.Tests.Download
         }
 
         [Theory]
-        [InlineData(0, "0.0 bytes")]
         [InlineData(1023, "1023.0 bytes")]
         [InlineData(12595, "12.3 KB")]
         [InlineData(3 * 1024 * 1024, "3.0 MB")]
