@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace MeterStandIn
 {
-    public sealed class MeterServer : IDisposable
+    public sealed class MeterServer
     {
         private const ushort PasswordAddress = 1051;
         private const ushort SerialAddress = 993;
@@ -56,8 +56,6 @@ namespace MeterStandIn
                 clients.Clear();
             }
         }
-
-        public void Dispose() => Stop();
 
         private void Accept(TcpListener listener, Action<NetworkStream> serve)
         {

@@ -16,8 +16,8 @@ namespace SMAH1.Forms.DataGridViewComponent
         }
 
         public int DecimalPlaces { get; set; }
-        public decimal Increment { get; set; } = 1;
-        public decimal Maximum { get; set; } = 100;
+        public decimal Increment { get; set; }
+        public decimal Maximum { get; set; }
         public decimal Minimum { get; set; }
 
         public override object Clone()

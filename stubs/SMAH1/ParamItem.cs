@@ -10,9 +10,7 @@ namespace SMAH1.Forms
             Value = value;
         }
 
-        public TName Name { get; set; }
-        public TValue Value { get; set; }
-
-        public override string ToString() => Name?.ToString();
+        public TName Name { get; }
+        public TValue Value { get; }
     }
 }

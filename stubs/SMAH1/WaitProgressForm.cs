@@ -37,19 +37,16 @@ namespace SMAH1.Forms.Wait
 
         public string Message
         {
-            get => lblMessage.Text;
             set => OnUI(() => lblMessage.Text = value);
         }
 
         public int Maximum
         {
-            get => progress.Maximum;
             set => OnUI(() => progress.Maximum = Math.Max(value, 0));
         }
 
         public int Value
         {
-            get => progress.Value;
             set => OnUI(() => progress.Value = Math.Max(progress.Minimum, Math.Min(value, progress.Maximum)));
         }
 

@@ -12,8 +12,6 @@ namespace RALNORIA.DnpMap
         private readonly DataGridView dgv;
         private readonly ListBox lbx;
         private readonly IDragMove owner;
-        // column of the name in the grid and in the list: its text goes with the dragged item
-        private readonly int[] nameColumns;
 
         private Control dragSource;
         private int dragIndex = -1;
@@ -30,7 +28,6 @@ namespace RALNORIA.DnpMap
             this.dgv = dgv;
             this.lbx = lbx;
             this.owner = owner;
-            this.nameColumns = nameColumns;
 
             dgv.AllowDrop = true;
             lbx.AllowDrop = true;
@@ -70,11 +67,7 @@ namespace RALNORIA.DnpMap
             }
 
             dragBox = Rectangle.Empty;
-            string name = dragSource == lbx
-                ? lbx.Items[dragIndex].ToString()
-                : dgv.Rows[dragIndex].Cells[nameColumns[0]].Value?.ToString();
             var data = new DataObject(typeof(DragItem).FullName, new DragItem() { Source = dragSource, Index = dragIndex });
-            data.SetText(name ?? string.Empty);
             dragSource.DoDragDrop(data, DragDropEffects.Move);
         }
 

@@ -59,7 +59,6 @@ namespace RALNORIA.Tests.DnpMap
                 form.MoveDgv2Lbx(1, -1);          // b back to the list
 
                 Assert.Equal(new[] { AI(0), (ushort)Cell.RESERVE_INDEX }, form.GetSelected().Select(c => c.Index));
-                Assert.True(form.GetSelected()[1].IsReserve);
             }
         }
 

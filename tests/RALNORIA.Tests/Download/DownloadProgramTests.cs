@@ -60,7 +60,9 @@ namespace RALNORIA.Tests.Download
                 Assert.NotEqual(string.Empty, form.DownloadSection("Event", new DownloadPF(con)));
                 con.Close();
 
-                Assert.Equal(30, record.Result.ConvertToDataTable().Rows.Count);
+                var table = record.Result.ConvertToDataTable();
+                Assert.Equal(30, table.Rows.Count);
+                Assert.Equal(DBNull.Value, table.Rows[5]["Pt (kW)"]);
                 Assert.Equal(4, pf.Result.Split('\n').Length);
                 Assert.Contains("Serial Number: 7123456", info.Result);
             }
@@ -132,13 +134,12 @@ namespace RALNORIA.Tests.Download
                 Encoding.UTF8.GetString(Export(new ExportCSV("\t", "\r\n", false))).TrimStart('\uFEFF'));
         }
 
-        [Theory]
-        [InlineData(1023, "1023.0 bytes")]
-        [InlineData(12595, "12.3 KB")]
-        [InlineData(3 * 1024 * 1024, "3.0 MB")]
-        public void SizeSuffix(int bytes, string text)
+        [Fact]
+        public void SizeSuffixTakesTheLargestUnitBelowTheSize()
         {
-            Assert.Equal(text, Unitilty.SizeSuffix(bytes, 1));
+            Assert.Equal("1023.0 bytes", Unitilty.SizeSuffix(1023, 1));
+            Assert.Equal("12.3 KB", Unitilty.SizeSuffix(12595, 1));
+            Assert.Equal("3.0 MB", Unitilty.SizeSuffix(3 * 1024 * 1024, 1));
         }
     }
 }

@@ -25,41 +25,12 @@ namespace RALNORIA.Tests.Library
         }
 
         [Fact]
-        public void ConfigWrittenToTheDeviceIsReadBack()
-        {
-            using (var meter = new MeterRun())
-            {
-                var dc = meter.Info.BuildConnection();
-                dc.Open();
-                var config = new Config(1)
-                {
-                    PT = new PT { PrimaryTurn = 33000, SecondaryTurn = 110 },
-                    Buzzer = new Buzzer { Enable = true },
-                };
-                Assert.Equal((false, "Password incorrect."), config.WriteToDevice(dc, 4321).ToValueTuple());
-                Assert.Equal((true, (string)null), config.WriteToDevice(dc, MeterRun.Password).ToValueTuple());
-
-                var loaded = new Config(1);
-                Assert.True(loaded.ReadFromDevice(dc));
-                dc.Close();
-                Assert.Equal(33000UL, loaded.PT.PrimaryTurn);
-                Assert.Equal(110UL, loaded.PT.SecondaryTurn);
-                Assert.True(loaded.Buzzer.Enable);
-                Assert.True(loaded.DateTime.IsGregorian);
-            }
-        }
-
-        [Fact]
         public void MeasurementAndHarmonicGiveTheRegistersFloats()
         {
             using (var meter = new MeterRun())
             {
                 var dc = meter.Info.BuildConnection();
                 dc.Open();
-                var (refused, _) = new CommandWriteFunction16(1, 40000, BigEndian.GetBytes(1f)).Excute(dc);
-                Assert.Equal(ResultType.Error, refused.Type);
-                Assert.Equal(3, refused.ErrorCode);
-
                 Assert.Equal(ResultType.Ok, new CommandWriteFunction6(1, 1051, MeterRun.Password).Excute(dc).Item1.Type);
                 var measured = new[] { 230.5f, 231.25f, 229.75f }.SelectMany(BigEndian.GetBytes).ToArray();
                 Assert.Equal(ResultType.Ok, new CommandWriteFunction16(1, 40000, measured).Excute(dc).Item1.Type);

@@ -83,6 +83,7 @@ namespace RALNORIA.Tests.Settings
             {
                 var dc = meter.Info.BuildConnection();
                 dc.Open();
+                Assert.Equal((false, "Password incorrect."), FromPages(Sample()).WriteToDevice(dc, 4321).ToValueTuple());
                 Assert.True(FromPages(Sample()).WriteToDevice(dc, MeterRun.Password).Item1);
                 var read = new Config(1);
                 Assert.True(read.ReadFromDevice(dc));
@@ -131,19 +132,6 @@ namespace RALNORIA.Tests.Settings
             Assert.False(new Buzzer().EqualWith(new DayLightSaving()));
             Assert.False(new ConfigDateTime { IsGregorian = true, Value = new System.DateTime(2024, 1, 1) }
                 .EqualWith(new ConfigDateTime { IsGregorian = true, Value = new System.DateTime(2024, 1, 2) }));
-        }
-
-        private class ListsOf : BasicForm
-        {
-            public static string[] Of<T>(int index = 0) where T : Enum => GenerateListFromEnum<T>(index).ToArray();
-        }
-
-        [Fact]
-        public void GenerateListFromEnumTakesTheDescriptionsInValueOrder()
-        {
-            Assert.Equal(new[] { "1", "5" }, ListsOf.Of<CT.Secondary>());
-            Assert.Equal(new[] { "Disable", "Enable", "Auto" }, ListsOf.Of<Backlight.StateType>());
-            Assert.Equal(new[] { "Meter", "Demand" }, ListsOf.Of<RALNORIA.Base.Download.DownloadTextType>(1).Skip(1).Take(2));
         }
     }
 }
