@@ -65,18 +65,24 @@ namespace SMAH1.Forms.Wait
                 Location = new Point(Owner.Left + (Owner.Width - Width) / 2, Owner.Top + (Owner.Height - Height) / 2);
             new Thread(() =>
             {
+                Exception error = null;
                 try
                 {
                     work(this);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // the callers' 'done' reports what the work left unfinished
+                    error = ex;
                 }
                 BeginInvoke(new Action(() =>
                 {
                     Close();
                     done();
+                    if (error != null)
+                    {
+                        // surfaces on the UI thread as one thrown in an event handler does
+                        Application.OnThreadException(error);
+                    }
                 }));
             }) { IsBackground = true }.Start();
         }

@@ -42,7 +42,8 @@ namespace RALNORIA.DnpMap
                 { CellType.BinaryCounter, bcForm.SetSelected },
             };
 
-            // one tab each sub form, embedded before any data is set
+            // one tab each sub form, embedded before any data is set; on Load each page is shown once, so that
+            // every grid fits its page and has bound its rows before data is set (a grid binds again when first shown)
             foreach (Form f in new Form[] { aiForm, aoForm, biForm, boForm, bcForm })
             {
                 var page = new TabPage(f.Text);
@@ -51,8 +52,9 @@ namespace RALNORIA.DnpMap
                 f.Dock = DockStyle.Fill;
                 page.Controls.Add(f);
                 tc.TabPages.Add(page);
-                f.Show();
+                Load += (s, e) => { f.Show(); tc.SelectedTab = page; };
             }
+            Load += (s, e) => tc.SelectedIndex = 0;
 
             ci = new ConnectionInfo();
             RALNORIA.UI.Settings.Instance.CopyTo(ci);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using RALNORIA.Base.DnpMap;
 using RALNORIA.DnpMap;
 using RALNORIA.DnpMap.SubForm;
@@ -82,6 +83,27 @@ namespace RALNORIA.Tests.DnpMap
 
             File.WriteAllText(file, "not a map");
             Assert.Null(LoadSaveDnpFile.Load(file));
+        }
+
+        [Fact]
+        public void OpenInAFreshWindowGreysTheFlagsABinaryOutputDoesNotAllow()
+        {
+            using (var form = new MainForm())
+            {
+                form.Show();
+                var sample = Sample();
+                form.SetMap(t => sample[t]);
+                var tc = (TabControl)form.Controls.Find("tc", true)[0];
+                tc.SelectedIndex = 3;
+                Application.DoEvents();
+
+                foreach (TabPage page in tc.TabPages)
+                    Assert.True(page.Controls.Find("dgv", true)[0].Right <= page.ClientSize.Width, page.Text);
+                // the sample's point allows Pulse On (column 3), not Latch On .. Trip (4-7)
+                var dgv = (DataGridView)tc.TabPages[3].Controls.Find("dgv", true)[0];
+                Assert.False(dgv.Rows[0].Cells[3].ReadOnly);
+                Assert.True(dgv.Rows[0].Cells[4].ReadOnly);
+            }
         }
 
         [Fact]

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using RALNORIA.Base.Modbus;
 using RALNORIA.Base.Modbus.Config;
 using RALNORIA.Settings.Forms;
 using RALNORIA.Settings.ItemsForm;
+using RALNORIA.Settings.OptionForms;
 using RALNORIA.UI;
 using Xunit;
 using ConfigDateTime = RALNORIA.Base.Modbus.Config.DateTime;
@@ -112,6 +114,27 @@ namespace RALNORIA.Tests.Settings
                 Assert.Equal(new byte[] { 0, 13, 0, 45, 0, 30, 0, (byte)year, 0, (byte)month, 0, (byte)day }, data);
                 Assert.Equal(new System.DateTime(2024, 3, 20, 13, 45, 30), read.DateTime.Value);
             }
+        }
+
+        [Fact]
+        public void OptionDialogsGiveBackTheTypedValueWithinTheRange()
+        {
+            var range = new RangeForm { Minimum = 0, Maximum = 254, Increment = 1, Value = 255 };
+            Assert.Equal(254, range.Value);
+            range.Value = 0;
+            TypeInto(range, "nud", "7");
+            Assert.Equal(7, range.Value);
+
+            var hourMinute = new HourMinuteForm { HourValue = 0, MinuteValue = 0 };
+            TypeInto(hourMinute, "nudHour", "7");
+            TypeInto(hourMinute, "nudMinute", "99");
+            Assert.Equal((7, 59), (hourMinute.HourValue, hourMinute.MinuteValue));
+        }
+
+        private static void TypeInto(Form dialog, string name, string text)
+        {
+            var nud = (NumericUpDown)dialog.Controls.Find(name, true)[0];
+            nud.Controls.OfType<TextBox>().Single().Text = text;
         }
 
         [Fact]

@@ -33,13 +33,13 @@ namespace RALNORIA.Settings.OptionForms
 
         public byte HourValue
         {
-            get { return (byte)this.nudHour.Value; }
+            get { return (byte)this.nudHour.TypedValue(); }
             set { this.nudHour.Value = Math.Min(value, this.nudHour.Maximum); }
         }
 
         public byte MinuteValue
         {
-            get { return (byte)this.nudMinute.Value; }
+            get { return (byte)this.nudMinute.TypedValue(); }
             set { this.nudMinute.Value = Math.Min(value, this.nudMinute.Maximum); }
         }
 

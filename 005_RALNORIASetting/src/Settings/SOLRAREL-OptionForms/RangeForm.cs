@@ -50,7 +50,7 @@ namespace RALNORIA.Settings.OptionForms
 
         public decimal Value
         {
-            get { return this.nud.Value; }
+            get { return this.nud.TypedValue(); }
             set { this.nud.Value = Math.Max(this.nud.Minimum, Math.Min(this.nud.Maximum, value)); }
         }
 
