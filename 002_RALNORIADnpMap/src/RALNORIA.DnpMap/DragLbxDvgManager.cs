@@ -23,6 +23,7 @@ namespace RALNORIA.DnpMap
             public int Index;
         }
 
+        /// <param name="nameColumns">The name column of the grid and of the list; a drop hands on indexes only.</param>
         public DragLbxDvgManager(DataGridView dgv, ListBox lbx, IDragMove owner, int[] nameColumns)
         {
             this.dgv = dgv;

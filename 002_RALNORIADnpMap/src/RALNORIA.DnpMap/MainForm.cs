@@ -42,8 +42,7 @@ namespace RALNORIA.DnpMap
                 { CellType.BinaryCounter, bcForm.SetSelected },
             };
 
-            // one tab each sub form, embedded before any data is set; on Load each page is shown once, so that
-            // every grid fits its page and has bound its rows before data is set (a grid binds again when first shown)
+            // one tab each sub form, embedded before any data is set
             foreach (Form f in new Form[] { aiForm, aoForm, biForm, boForm, bcForm })
             {
                 var page = new TabPage(f.Text);
@@ -52,9 +51,7 @@ namespace RALNORIA.DnpMap
                 f.Dock = DockStyle.Fill;
                 page.Controls.Add(f);
                 tc.TabPages.Add(page);
-                Load += (s, e) => { f.Show(); tc.SelectedTab = page; };
             }
-            Load += (s, e) => tc.SelectedIndex = 0;
 
             ci = new ConnectionInfo();
             RALNORIA.UI.Settings.Instance.CopyTo(ci);
@@ -79,6 +76,18 @@ namespace RALNORIA.DnpMap
             {
                 item.Value(cells(item.Key));
             }
+        }
+
+        private void MainForm_Load(object sender, EventArgs e)
+        {
+            // each sub form shown here and each page once, so that every grid fits its page and has bound its rows
+            // before data is set (a grid binds again when it is first shown, and drops what was set on its cells)
+            foreach (TabPage page in tc.TabPages)
+            {
+                page.Controls[0].Show();
+                tc.SelectedTab = page;
+            }
+            tc.SelectedIndex = 0;
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
