@@ -97,7 +97,7 @@ namespace RALNORIA.DnpMap
 
         private void btnOpen_Click(object sender, EventArgs e)
         {
-            var dlg = new OpenFileDialog { Title = "Open", Filter = "DNP map files|*.dnp|All files|*.*" };
+            using var dlg = new OpenFileDialog { Title = "Open", Filter = "DNP map files|*.dnp|All files|*.*" };
             if (dlg.ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -122,7 +122,7 @@ namespace RALNORIA.DnpMap
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            var dlg = new SaveFileDialog { Title = "Save", Filter = "DNP map files|*.dnp|All files|*.*" };
+            using var dlg = new SaveFileDialog { Title = "Save", Filter = "DNP map files|*.dnp|All files|*.*" };
             if (dlg.ShowDialog() == DialogResult.OK && !GetMap().Save(dlg.FileName))
             {
                 MessageBox.Show("Save map file failed.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -131,7 +131,7 @@ namespace RALNORIA.DnpMap
 
         private DeviceConnection Connect()
         {
-            var dlg = new ConnectionForm(ci, true, false);
+            using var dlg = new ConnectionForm(ci, true, false);
             if (dlg.ShowDialog() != DialogResult.OK)
             {
                 return null;

@@ -104,10 +104,6 @@ namespace RALNORIA.Download {
             }
 
             try {
-                if (File.Exists(dialog.FileName)) {
-                    File.Delete(dialog.FileName);
-                }
-
                 Export((DataTable)dgv.DataSource, ExportData.ExportFormat.Excel, dialog.FileName);
             }
             catch (Exception err) {
@@ -218,6 +214,9 @@ namespace RALNORIA.Download {
                         SetWaitText("Finalize ...");
                         ExportData.IExportDataByte data = row.EndRow();
                         SetWaitText("Save ...");
+                        if (File.Exists(filename)) {
+                            File.Delete(filename);
+                        }
                         File.WriteAllBytes(filename, data.GetBytes());
                     }
                 }
@@ -274,6 +273,7 @@ namespace RALNORIA.Download {
                 ShowWaitProgress(false);
                 SetWaitText("Loading ....");
                 if (!result.Load(dialog.SelectedPath)) {
+                    bLoadOrDownload = false;
                     this.UiInvoke(() => MessageBox.Show("Load Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error));
                 }
                 else {
@@ -473,7 +473,7 @@ namespace RALNORIA.Download {
                     btnWaitCancel.Click -= cancelDownload;
 
                     UpdateResultView();
-                    bLoadOrDownload = true;
+                    bLoadOrDownload = string.IsNullOrEmpty(error);
                     bWait = false;
                     ShowWaitCancel(true);
                     UpdateView();

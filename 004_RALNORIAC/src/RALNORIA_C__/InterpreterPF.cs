@@ -106,6 +106,10 @@ namespace RALNORIA.Interpreter
                     headerLength = lineLength.Length + lineCount.Length + 4;
                     result = new InterpreterPF(lineLength, lineCount);
                 }
+                else
+                {
+                    throw new Exception("Invalid format (Not detect header).");
+                }
             }
 
             var info = new FileInfo(filename);

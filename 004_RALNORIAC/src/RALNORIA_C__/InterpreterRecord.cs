@@ -301,6 +301,10 @@ namespace RALNORIA.Interpreter
                     headerLength = lineHeader.Length + lineLength.Length + lineCount.Length + 6;
                     result = new InterpreterRecord(lineHeader, lineLength, lineCount);
                 }
+                else
+                {
+                    throw new Exception("Invalid format (Not detect header).");
+                }
             }
 
             var info = new FileInfo(filename);

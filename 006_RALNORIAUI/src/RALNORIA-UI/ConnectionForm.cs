@@ -174,8 +174,8 @@ namespace RALNORIA.UI
                 cbxSerialPort.Enabled = cbxSerialPort.Items.Count > 0;
                 btnRefresh.Enabled = true;
                 numNetNumber.Enabled = true;
-                cbxBaudRate.Enabled = true;
-                cbxParity.Enabled = true;
+                cbxBaudRate.Enabled = SupportChangeBaudRate;
+                cbxParity.Enabled = SupportChangeParity;
 
                 lblSerialPort.Enabled = true;
                 lblNetNumber.Enabled = true;

@@ -90,11 +90,11 @@ namespace RALNORIA.UI
         {
             if (!IsTcp)
             {
-                return SerialPort.GetHashCode() + Parity.GetHashCode() + BaudRate.GetHashCode() + NetNumber.GetHashCode();
+                return (SerialPort?.GetHashCode() ?? 0) + (Parity?.GetHashCode() ?? 0) + (BaudRate?.GetHashCode() ?? 0) + NetNumber.GetHashCode();
             }
             else
             {
-                return NetIp.GetHashCode() + NetPort.GetHashCode() + NetTimeout.GetHashCode();
+                return (NetIp?.GetHashCode() ?? 0) + NetPort.GetHashCode() + NetTimeout.GetHashCode();
             }
         }
         public override bool Equals(object obj)
@@ -111,6 +111,8 @@ namespace RALNORIA.UI
             {
                 return false;
             }
+            if (this.IsTcp != tar.IsTcp)
+                return false;
 
             if (this.IsTcp)
             {

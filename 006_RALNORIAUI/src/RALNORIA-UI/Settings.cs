@@ -174,6 +174,7 @@ namespace RALNORIA.UI
             {
                 field.SetValue(newSetting, field.GetValue(this));
             }
+            newSetting.customData = new Dictionary<string, string>(this.customData);
             newSetting.CustomData = this.CustomData;
 
             return newSetting;
@@ -186,6 +187,7 @@ namespace RALNORIA.UI
             {
                 field.SetValue(this, field.GetValue(src));
             }
+            this.customData = new Dictionary<string, string>(src.customData);
             this.CustomData = src.CustomData;
         }
 

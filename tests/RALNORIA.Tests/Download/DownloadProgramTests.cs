@@ -56,6 +56,12 @@ namespace RALNORIA.Tests.Download
                 Assert.Equal(string.Empty, form.DownloadSection("Event", pf));
                 var info = new DownloadText(con, DownloadTextType.SysInfo);
                 Assert.Equal(string.Empty, form.DownloadSection("Device Information", info));
+                // a text longer than one receive, with the word End in its first part
+                var meterText = "Tariff End Time: 22:00" + string.Concat(Enumerable.Range(0, 100).Select(i => $"\r\nEnergy register {i}: {i * 13} kWh"));
+                File.WriteAllText(Path.Combine(meter.DataFolder, "Meter.txt"), meterText);
+                var text = new DownloadText(con, DownloadTextType.Meter);
+                Assert.Equal(string.Empty, form.DownloadSection("Meter", text));
+                Assert.Equal(meterText, text.Result);
                 File.Delete(Path.Combine(meter.DataFolder, "PF.txt"));
                 Assert.NotEqual(string.Empty, form.DownloadSection("Event", new DownloadPF(con)));
                 con.Close();
@@ -87,6 +93,22 @@ namespace RALNORIA.Tests.Download
 
             Assert.False(new DownloadResult().Load(Path.Combine(folder, "9876543")));
             Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AFailedSaveKeepsTheDataAndSaysSo()
+        {
+            var file = Path.GetTempFileName();
+            var result = Result();
+            Assert.False(result.Save(file));
+            Assert.Equal(Result().Info, result.Info);
+            Assert.Equal(3, result.RecordTable.Rows.Count);
+
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            result.RecordTable.Columns.Add("Time", typeof(System.DateTime));
+            Assert.False(result.Save(folder));
+            Directory.Delete(folder, true);
+            File.Delete(file);
         }
 
         [Fact]
@@ -132,6 +154,9 @@ namespace RALNORIA.Tests.Download
                 Encoding.UTF8.GetString(Export(new ExportCSV(";", "\r\n", true))).TrimStart('\uFEFF'));
             Assert.Equal("Name\tVa (V)\r\na\t230.5\r\nb \"x\"\t-1\r\n",
                 Encoding.UTF8.GetString(Export(new ExportCSV("\t", "\r\n", false))).TrimStart('\uFEFF'));
+            var missing = new ExportCSV(",", "\r\n", false).ColumnNames(new ExportColumn("Name", ExportType.String), new ExportColumn("Va (V)", ExportType.Decimal))
+                .BeginRow().AddRow("a", null).EndRow().GetBytes();
+            Assert.Equal("Name,Va (V)\r\na,\r\n", Encoding.UTF8.GetString(missing).TrimStart('\uFEFF'));
         }
 
         [Fact]

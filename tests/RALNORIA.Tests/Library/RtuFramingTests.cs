@@ -39,6 +39,14 @@ namespace RALNORIA.Tests.Library
             wrongCrc[6] ^= 0xFF;
             Assert.Null(checker.IsFinishedReceive(wrongCrc));
             Assert.Null(checker.Extract(wrongCrc.ToArray()));
+
+            // exception reply: unit 1, fc 3 | 0x80, code 2
+            var exception = new byte[] { 0x01, 0x83, 0x02 }.ToList();
+            crc = exception.CalcluteCrcModbus();
+            exception.Add((byte)(crc & 0xFF));
+            exception.Add((byte)(crc >> 8));
+            Assert.True(checker.IsFinishedReceive(exception));
+            Assert.Equal(new byte[] { 0x01, 0x83, 0x02 }, checker.Extract(exception.ToArray()));
         }
     }
 }

@@ -705,6 +705,10 @@ namespace RALNORIA.Base.Modbus.Config
         {
             byte[] allBytes = File.ReadAllBytes(filename);
             byte[] typeBytes = Encoding.ASCII.GetBytes("RALNORIA-C0");
+            if (allBytes.Length < typeBytes.Length + 0x0175 * 2)
+            {
+                return false;
+            }
             if (allBytes[0] != typeBytes[0])
             {
                 return false;

@@ -47,11 +47,6 @@ namespace RALNORIA.Base.DnpMap
             var ctInfoList = CellTypeInfos();
             try
             {
-                if (File.Exists(filename))
-                {
-                    File.Delete(filename);
-                }
-
                 List<ushort> cellCountList = new List<ushort>();
                 List<Cell> cellList = new List<Cell>();
                 // Convert CellInfoList to list and calculate
@@ -84,7 +79,12 @@ namespace RALNORIA.Base.DnpMap
                     throw new Exception("Something error (in save)!");
                 }
 
-                File.WriteAllBytes(filename, bytes.ToArray());
+                File.WriteAllBytes(filename + ".tmp", bytes.ToArray());
+                if (File.Exists(filename))
+                {
+                    File.Delete(filename);
+                }
+                File.Move(filename + ".tmp", filename);
             }
             catch
             {

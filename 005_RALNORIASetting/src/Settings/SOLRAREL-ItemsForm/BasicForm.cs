@@ -366,7 +366,7 @@ namespace RALNORIA.Settings.ItemsForm
         {
             int mul = (int)Math.Pow(10, item.DecimalPlace);
 
-            var rf = new RangeForm()
+            using var rf = new RangeForm()
             {
                 Text = this.Text,
                 Text2 = item.FullTitle,
@@ -423,7 +423,7 @@ namespace RALNORIA.Settings.ItemsForm
 
         private bool UpdateFieldHourMinute(State stt, HourMinuteItem item)
         {
-            var rf = new HourMinuteForm()
+            using var rf = new HourMinuteForm()
             {
                 Text = this.Text,
                 Text2 = item.FullTitle,
@@ -461,7 +461,7 @@ namespace RALNORIA.Settings.ItemsForm
                 return true;
             }
 
-            var rf = new OptionForm()
+            using var rf = new OptionForm()
             {
                 Text = this.Text,
                 Text2 = item.FullTitle,
@@ -485,7 +485,7 @@ namespace RALNORIA.Settings.ItemsForm
 
         private bool UpdateFieldText(State stt, TextItem item)
         {
-            var rf = new TextForm()
+            using var rf = new TextForm()
             {
                 Text = this.Text,
                 Text2 = item.FullTitle,

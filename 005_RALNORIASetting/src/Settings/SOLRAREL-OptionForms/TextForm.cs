@@ -74,6 +74,12 @@ namespace RALNORIA.Settings.OptionForms
             this.btnOk.Enabled = enabled;
         }
 
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            this.txt_TextChanged(this, e);
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>

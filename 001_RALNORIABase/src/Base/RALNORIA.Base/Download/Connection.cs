@@ -58,9 +58,15 @@ namespace RALNORIA.Base.Download
                     state.client = client;
                     state.hasError = false;
                     client.BeginConnect(remoteEP, new AsyncCallback(ConnectCallback), state);
-                    state.connectDone.WaitOne();
+                    if (!state.connectDone.WaitOne(TimeoutInMillisecond))
+                        state.hasError = true;
 
                     result = !state.hasError;
+                    if (!result)
+                    {
+                        client.Close();
+                        client = null;
+                    }
                     state = null;
                 }
             }
@@ -128,6 +134,7 @@ namespace RALNORIA.Base.Download
                     }
                     finally 
                     {
+                        client?.Close();
                         client = null;
                     }
                 }

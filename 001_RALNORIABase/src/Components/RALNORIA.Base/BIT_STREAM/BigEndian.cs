@@ -160,7 +160,7 @@ namespace RALNORIA.Base
             {
                 // Subnormal
                 exp -= 126;
-                man = 1.0f / 0x800000;
+                man = (Single)mStr / 0x800000;
             }
             else
             {

@@ -43,7 +43,7 @@ namespace RALNORIA.Base.Modbus
                 byte b = d[i * 2 + 1];
 
                 if ((b >= 0x30) && (b <= 0x39)) t.Add(b);
-                else return true;
+                else break;
             }
 
             d = t.ToArray();

@@ -36,7 +36,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
 
         public byte[] Extract(byte[] data)
         {
-            if (data.Length < 6) return null;
+            if (data.Length < 5) return null;
             if (IsFinishedReceive(data.ToList()) != true) return null;
             var rec = new byte[data.Length-2];
             System.Array.Copy(data, 0, rec, 0, rec.Length);

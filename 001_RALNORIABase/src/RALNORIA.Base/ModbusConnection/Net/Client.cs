@@ -38,6 +38,11 @@ namespace RALNORIA.Base.ModbusConnection.Net
                     state.hasError = false;
                     client.BeginConnect(remoteEP, new System.AsyncCallback(ConnectCallback), state);
                     state.connectDone.WaitOne();
+                    if (state.hasError)
+                    {
+                        client.Close();
+                        client = null;
+                    }
                     state = null;
                 }
             }
@@ -84,6 +89,7 @@ namespace RALNORIA.Base.ModbusConnection.Net
                     }
                     finally
                     {
+                        client?.Close();
                         client = null;
                     }
                 }
@@ -232,6 +238,10 @@ namespace RALNORIA.Base.ModbusConnection.Net
                         new System.AsyncCallback(ReceiveCallback), state).AsyncWaitHandle.WaitOne(state.timeout))
                         {
                             state.hasError = true;
+                            client.Close();
+                            this.client = null;
+                            countRetryInNotResponse++;
+                            autoConnect = true;
                             state.receiveDone.Set();
                         }
                     }

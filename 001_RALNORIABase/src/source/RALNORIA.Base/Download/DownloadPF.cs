@@ -106,9 +106,9 @@ namespace RALNORIA.Base.Download
 				if (!state.hasError)
 				{
 					OnDownloadState(RALNORIA.Base.Download.DownloadState.Interpreter, -1, -1);
+					var W28download = Path.GetTempFileName();
 					try
 					{
-						var W28download = Path.GetTempFileName();
 						File.WriteAllBytes(W28download, state.data.ToArray());
 						var W28txt = InterpreterPF.Load(W28download, false);
 						File.Delete(W28download);
@@ -116,6 +116,7 @@ namespace RALNORIA.Base.Download
 					}
 					catch
 					{
+						File.Delete(W28download);
 						OnDownloadError(RALNORIA.Base.Download.DownloadState.Interpreter, 
 							new Exception("Interpreter failed."));
 					}

@@ -121,9 +121,9 @@ namespace RALNORIA.Base.Download
 				if (!state.hasError)
 				{
 					OnDownloadState(RALNORIA.Base.Download.DownloadState.Interpreter, -1, -1);
+					var W28record = Path.GetTempFileName();
 					try
 					{
-						var W28record = Path.GetTempFileName();
 						File.WriteAllBytes(W28record, state.data.ToArray());
 						var W28dbf = InterpreterRecord.Load(W28record, false);
 						File.Delete(W28record);
@@ -131,6 +131,7 @@ namespace RALNORIA.Base.Download
 					}
 					catch
 					{
+						File.Delete(W28record);
 						OnDownloadError(RALNORIA.Base.Download.DownloadState.Interpreter,
 							new Exception("Interpreter failed."));
 					}

@@ -256,6 +256,6 @@ namespace RALNORIA.Base.Download
 			}
 		}
 
-		private static byte[] END = new byte[] { 0x45, 0x6e, 0x64 };	// "End"
+		private static byte[] END = new byte[] { 0x0d, 0x0a, 0x45, 0x6e, 0x64, 0x0d, 0x0a };	// "\r\nEnd\r\n"
 	}
 }

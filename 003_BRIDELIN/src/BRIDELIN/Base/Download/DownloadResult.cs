@@ -47,7 +47,10 @@ namespace RALNORIA.Download
                     Directory.CreateDirectory(folder);
                 }
                 File.WriteAllText(Path.Combine(folder, "SysInfo.txt"), this.Info);
-                SaveDtToCsvTab(this.RecordTable, Path.Combine(folder, "Record.txt"));
+                if (!SaveDtToCsvTab(this.RecordTable, Path.Combine(folder, "Record.txt")))
+                {
+                    throw new Exception("Save record failed.");
+                }
                 File.WriteAllText(Path.Combine(folder, "Demand.txt"), this.Demand);
                 File.WriteAllText(Path.Combine(folder, "Meter.txt"), this.Meter);
                 File.WriteAllText(Path.Combine(folder, "MinMax.txt"), this.MinMax);
@@ -55,7 +58,6 @@ namespace RALNORIA.Download
             }
             catch
             {
-                this.Clear();
                 return false;
             }
             return true;

@@ -26,7 +26,7 @@ namespace RALNORIA.Settings.Forms
 
                 new RangeItem(){ Title = "Value", Dimension = child.Dimension, ItemIndex = 2, GroupIndex = 1, GroupTitle = "Pickup", Minimum = child.Minimum, Maximum = child.Maximum, Step = 1, DecimalPlace = child.DecimalPlace, SupportDisable = false, Value = child.Minimum},
                 
-                new RangeItem(){Title = "Delay", Dimension = "second", ItemIndex = 3, GroupIndex = 1, GroupTitle = "Pickup", Minimum = 0, Maximum = 254, Step = 1, DecimalPlace = 0, SupportDisable = false, Value = 255},
+                new RangeItem(){Title = "Delay", Dimension = "second", ItemIndex = 3, GroupIndex = 1, GroupTitle = "Pickup", Minimum = 0, Maximum = 254, Step = 1, DecimalPlace = 0, SupportDisable = false, Value = 0},
 
                 new RangeItem(){ Title = "Value", Dimension = child.Dimension, ItemIndex = 4, GroupIndex = 2, GroupTitle = "Dropout", Minimum = child.Minimum, Maximum = child.Maximum, Step = 1, DecimalPlace = child.DecimalPlace, SupportDisable = false, Value = child.Minimum},
                 

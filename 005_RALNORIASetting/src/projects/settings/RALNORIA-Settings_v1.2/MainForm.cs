@@ -556,6 +556,10 @@ namespace RALNORIA.Settings
                             this.UpdateFormsFormConfig(read, false);
                             this.isLoadedFromDevice = false;
                         }
+                        else
+                        {
+                            binData = null;
+                        }
                     }
                     catch
                     {
@@ -596,6 +600,7 @@ namespace RALNORIA.Settings
 
             fore.Dispose();
             back.Dispose();
+            p.Dispose();
         }
     }
 }

@@ -90,7 +90,6 @@ namespace RALNORIA.Base.ModbusConnection.Com
             }
 
             byte[] receiveBytes = pd.GetAnswer();
-            pd.ResetState();
             if ((pd.GetError() == PortDialoge.Error.TimeoutError) || (receiveBytes.Length == 0))
             {
                 pd.ResetState();
@@ -98,6 +97,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
                     new Result(ResultType.ConnectionError, PortDialoge.Error.TimeoutError.GetStringOfEnum()),
                     (byte[])null);
             }
+            pd.ResetState();
 
             if (receiveBytes.Length < 4)
             {

@@ -141,10 +141,12 @@ namespace RALNORIA.Base.ModbusConnection.Com
                             catch (UnauthorizedAccessException)
                             {
                                 bload = false;
+                                error = Error.SendCommandError;
                             }
                             catch (IOException)
                             {
                                 bload = false;
+                                error = Error.SendCommandError;
                             }
                             catch (Exception)
                             {
@@ -158,8 +160,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
 
                                 Thread threadForAnswer = new Thread(new ThreadStart(waitRecieveAll.Wait));
                                 threadForAnswer.Start();
-                                while ((_serialPort != null) && (((checker == null) || (!checker.IsFinishedReceive(answer).HasValue))
-                                    && (waitRecieveAll.Aborted == false)))
+                                while ((_serialPort != null) && !IsFinishedReceive(checker) && (waitRecieveAll.Aborted == false))
                                 {
                                     Thread.Sleep(50);
                                 }
@@ -172,11 +173,8 @@ namespace RALNORIA.Base.ModbusConnection.Com
                                     error = Error.TimeoutError;
                                 else
                                 {
-                                    lock (objLock)
-                                    {
-                                        if ((checker == null) || (checker.IsFinishedReceive(answer).HasValue == true))
-                                            error = Error.TimeoutError;
-                                    }
+                                    if (!IsFinishedReceive(checker))
+                                        error = Error.TimeoutError;
                                 }
                             }
                         }
@@ -214,7 +212,14 @@ namespace RALNORIA.Base.ModbusConnection.Com
             if (state == ActionState.Work)
                 throw new Exception("Not answer complete!");
 
-            return answer.ToArray();
+            lock (objLock)
+                return answer.ToArray();
+        }
+
+        private bool IsFinishedReceive(IDataReceiveCheckerExtracter checker)
+        {
+            lock (objLock)
+                return (checker != null) && checker.IsFinishedReceive(answer).HasValue;
         }
 
         public Error GetError()
@@ -278,9 +283,15 @@ namespace RALNORIA.Base.ModbusConnection.Com
                 }
             }
             catch (UnauthorizedAccessException)
-            { }
+            {
+                _serialPort.Dispose();
+                _serialPort = null;
+            }
             catch (Exception)
-            { }
+            {
+                _serialPort.Dispose();
+                _serialPort = null;
+            }
         }
 
         public bool IsStarted

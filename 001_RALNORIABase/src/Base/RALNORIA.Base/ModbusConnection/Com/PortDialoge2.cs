@@ -94,7 +94,16 @@ namespace RALNORIA.Base.ModbusConnection.Com
                         BaudRate = config.BaudRate,
                         DataBits = config.DataBits
                     };
-                    _serialPort.Open();
+                    try
+                    {
+                        _serialPort.Open();
+                    }
+                    catch
+                    {
+                        _serialPort.Dispose();
+                        _serialPort = null;
+                        throw;
+                    }
 
                     threadStop = new ManualResetEvent(false);
                     new Thread(() =>
@@ -113,14 +122,17 @@ namespace RALNORIA.Base.ModbusConnection.Com
 
                         finally
                         {
-                            if (_serialPort != null)
+                            lock (_objLock)
                             {
-                                _serialPort.Close();
-                                Thread.Sleep(10);
-                                _serialPort.Dispose();
-                            }
+                                if (_serialPort != null)
+                                {
+                                    _serialPort.Close();
+                                    Thread.Sleep(10);
+                                    _serialPort.Dispose();
+                                }
 
-                            _serialPort = null;
+                                _serialPort = null;
+                            }
                         }
                     }).Start();
                 }
@@ -135,9 +147,9 @@ namespace RALNORIA.Base.ModbusConnection.Com
             lock (_objLock)
             {
                 threadStop.Set();
-                while (_serialPort != null)
-                    Thread.Sleep(10);
             }
+            while (_serialPort != null)
+                Thread.Sleep(10);
         }
 
         /// <summary>
@@ -159,6 +171,8 @@ namespace RALNORIA.Base.ModbusConnection.Com
 
                 lock (_objLock)
                 {
+                    if (!IsStarted)
+                        throw new IOException("Serial port is closed.");
                     _serialPort.DiscardOutBuffer();
                     _serialPort.DiscardInBuffer();
                     Send(so, cmd);
@@ -249,6 +263,11 @@ namespace RALNORIA.Base.ModbusConnection.Com
                             state.receiveDone.Set();
                         }
                     }
+                }
+                else
+                {
+                    state.HasError = true;
+                    state.receiveDone.Set();
                 }
             }
             catch (Exception)

@@ -68,7 +68,7 @@ namespace RALNORIA.Base.Download.ExportData
                 {
                     mem.Write(this.delimiter, 0, this.delimiter.Length);                    
                 }
-                byte[] dt = this.encoding.GetBytes(this.useQuotationForString ? "\"" + datas[i].ToString().Replace("\"", "\"\"") + "\"" : datas[i].ToString());
+                byte[] dt = this.encoding.GetBytes(this.useQuotationForString ? "\"" + Convert.ToString(datas[i]).Replace("\"", "\"\"") + "\"" : Convert.ToString(datas[i]));
                 mem.Write(dt, 0, dt.Length);
             }
             mem.Write(endLine, 0, endLine.Length);
