@@ -174,7 +174,7 @@ namespace RALNORIA.UI
             {
                 field.SetValue(newSetting, field.GetValue(this));
             }
-            newSetting.customData = new Dictionary<string, string>(this.customData);
+            newSetting.customData = new Dictionary<string, string>();
             newSetting.CustomData = this.CustomData;
 
             return newSetting;

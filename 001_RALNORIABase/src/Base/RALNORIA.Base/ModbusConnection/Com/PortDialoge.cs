@@ -213,13 +213,17 @@ namespace RALNORIA.Base.ModbusConnection.Com
                 throw new Exception("Not answer complete!");
 
             lock (objLock)
+            {
                 return answer.ToArray();
+            }
         }
 
         private bool IsFinishedReceive(IDataReceiveCheckerExtracter checker)
         {
             lock (objLock)
+            {
                 return (checker != null) && checker.IsFinishedReceive(answer).HasValue;
+            }
         }
 
         public Error GetError()
