@@ -491,7 +491,7 @@ namespace RALNORIA.Download {
                 {
                     if (ee.State == DownloadState.Received)
                     {
-                        this.SetWaitText(string.Format("{0} - {1}: {2}", title, EnumInfoBase<DownloadState>.GetFieldDescription(ee.State, 0), Unitilty.SizeSuffix(ee.ReceiveCount, 1)));
+                        this.SetWaitText(string.Format("{0} - {1}: {2}", title, EnumInfoBase<DownloadState>.GetFieldDescription(ee.State, 0), Utility.SizeSuffix(ee.ReceiveCount, 1)));
 
                         if (ee.ReceiveCount < ee.ReceiveMaxCount)
                         {

@@ -162,9 +162,9 @@ namespace RALNORIA.Tests.Download
         [Fact]
         public void SizeSuffixTakesTheLargestUnitBelowTheSize()
         {
-            Assert.Equal("1023.0 bytes", Unitilty.SizeSuffix(1023, 1));
-            Assert.Equal("12.3 KB", Unitilty.SizeSuffix(12595, 1));
-            Assert.Equal("3.0 MB", Unitilty.SizeSuffix(3 * 1024 * 1024, 1));
+            Assert.Equal("1023.0 bytes", Utility.SizeSuffix(1023, 1));
+            Assert.Equal("12.3 KB", Utility.SizeSuffix(12595, 1));
+            Assert.Equal("3.0 MB", Utility.SizeSuffix(3 * 1024 * 1024, 1));
         }
     }
 }

@@ -38,7 +38,7 @@ namespace RALNORIA.Interpreter
         /// <summary>
         /// dimension
         /// </summary>
-        public string Dimansion { get; internal set; }
+        public string Dimension { get; internal set; }
 
         public override string ToString()
         {
@@ -116,7 +116,7 @@ namespace RALNORIA.Interpreter
             {
                 if (!dicMax.ContainsKey(p.NibbleCount))
                 {
-                    dicMax[p.NibbleCount] = Unitilty.CreateMaxValue(p.NibbleCount, p.IsSign == SignState.Signed);
+                    dicMax[p.NibbleCount] = Utility.CreateMaxValue(p.NibbleCount, p.IsSign == SignState.Signed);
                 }
             }
 
@@ -164,7 +164,7 @@ namespace RALNORIA.Interpreter
                     {
                         tmp.IsSign = sign;
                         tmp.DecimalPlace = dp;
-                        tmp.Dimansion = di;
+                        tmp.Dimension = di;
 
                         parameters.Add(tmp);
                     }
@@ -197,22 +197,22 @@ namespace RALNORIA.Interpreter
             }
 
             var index = 0;
-            var rows = new List<decimal>();
+            var row = new List<decimal>();
             foreach (var p in parameters)
             {
-                var n = Unitilty.ConvertNibbleToNumber(arr, index, p.NibbleCount, p.IsSign == SignState.Signed);
+                var n = Utility.ConvertNibbleToNumber(arr, index, p.NibbleCount, p.IsSign == SignState.Signed);
                 if (n == this.dicMax[p.NibbleCount])
                 {
-                    rows.Add(n);
+                    row.Add(n);
                 }
                 else
                 {
-                    rows.Add(n / (decimal)Math.Pow(10, p.DecimalPlace));
+                    row.Add(n / (decimal)Math.Pow(10, p.DecimalPlace));
                 }
                 index += p.NibbleCount;
             }
 
-            this.rows.Add(rows);
+            this.rows.Add(row);
         }
 
         /// <summary>
@@ -225,9 +225,9 @@ namespace RALNORIA.Interpreter
 
             foreach (var p in parameters)
             {
-                if (!string.IsNullOrEmpty(p.Dimansion))
+                if (!string.IsNullOrEmpty(p.Dimension))
                 {
-                    dt.Columns.Add(string.Format("{0}{1} ({2})", p.Name, p.Index, p.Dimansion), typeof(decimal));
+                    dt.Columns.Add(string.Format("{0}{1} ({2})", p.Name, p.Index, p.Dimension), typeof(decimal));
                 }
                 else
                 {
@@ -235,20 +235,19 @@ namespace RALNORIA.Interpreter
                 }
             }
 
-            foreach (var rows in this.rows)
+            foreach (var row in this.rows)
             {
                 var dr = dt.NewRow();
-                for (int i = 0, i2 = 0; i < parameters.Count; i++)
+                for (int i = 0; i < parameters.Count; i++)
                 {
-                    if (rows[i2] != this.dicMax[parameters[i].NibbleCount])
+                    if (row[i] != this.dicMax[parameters[i].NibbleCount])
                     {
-                        dr[i2] = rows[i2];
+                        dr[i] = row[i];
                     }
                     else
                     {
-                        dr[i2] = DBNull.Value;
+                        dr[i] = DBNull.Value;
                     }
-                    i2++;
                 }
                 dt.Rows.Add(dr);
             }
@@ -271,7 +270,7 @@ namespace RALNORIA.Interpreter
             string lineLength = string.Empty;
             string lineCount = string.Empty;
 
-            using (var file = System.IO.File.OpenText(filename))
+            using (var file = File.OpenText(filename))
             {
                 headerLength = 0;
                 string line;
@@ -317,8 +316,8 @@ namespace RALNORIA.Interpreter
             {
                 var ba = new byte[result.RecordLength];
 
-                result.Bytes = System.IO.File.ReadAllBytes(filename);
-                using (var file = System.IO.File.OpenRead(filename))
+                result.Bytes = File.ReadAllBytes(filename);
+                using (var file = File.OpenRead(filename))
                 {
                     file.Seek(headerLength, SeekOrigin.Begin);
                     for (int i = 0; i < result.RecordCount; i++)

@@ -79,7 +79,7 @@ namespace RALNORIA.Interpreter
             string lineLength = string.Empty;
             string lineCount = string.Empty;
 
-            using (var file = System.IO.File.OpenText(filename))
+            using (var file = File.OpenText(filename))
             {
                 headerLength = 0;
                 string line;
@@ -120,7 +120,7 @@ namespace RALNORIA.Interpreter
             if (onlyHeader == false)
             {
                 var ba = new byte[result.RecordCount * result.RecordLength];
-                using (var file = System.IO.File.OpenRead(filename))
+                using (var file = File.OpenRead(filename))
                 {
                     file.Seek(headerLength, SeekOrigin.Begin);
                     if (file.Read(ba, 0, ba.Length) != ba.Length)

@@ -14,7 +14,7 @@ namespace RALNORIA.Interpreter
         Unsigned = 2
     }
 
-    public static class Unitilty
+    public static class Utility
     {
         private static readonly string[] sizeSuffixes = { "bytes", "KB", "MB", "GB" };
 
@@ -40,7 +40,7 @@ namespace RALNORIA.Interpreter
             l.Add(isSign ? (byte)0x07 : (byte)0x0f);
             for (int i = 1; i < nibbleCount; i++)
             {
-                l.Add((byte)0x0f);
+                l.Add(0x0f);
             }
 
             return ConvertNibbleToNumber(l, 0, nibbleCount, isSign);
@@ -64,7 +64,7 @@ namespace RALNORIA.Interpreter
             {
                 lx = lx << 4;
                 lw = lw << 4;
-                lx += (uint)arr[i + offset];
+                lx += arr[i + offset];
                 lw += 0x0f;
             }
 
@@ -73,12 +73,12 @@ namespace RALNORIA.Interpreter
             {
                 lx ^= lw; // 補数取得
                 lx++;   // +1
-                result = (decimal)lx;
+                result = lx;
                 result *= decimal.MinusOne;
             }
             else
             {
-                result = (decimal)lx;
+                result = lx;
             }
 
             return result;
