@@ -143,11 +143,11 @@ namespace RALNORIA.UI
 
         public static bool operator ==(ConnectionInfo a, ConnectionInfo b)
         {
-            bool parenA = (object)a == null;
-            bool parenB = (object)b == null;
-            if (parenA && parenB)
+            bool isNullA = (object)a == null;
+            bool isNullB = (object)b == null;
+            if (isNullA && isNullB)
                 return true;
-            if (parenA && !parenB)
+            if (isNullA && !isNullB)
                 return false;
             return a.Equals(b);
         }

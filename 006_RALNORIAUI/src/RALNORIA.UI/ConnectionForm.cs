@@ -72,7 +72,7 @@ namespace RALNORIA.UI
             this.extra = extra;
         }
 
-        private void MainForm_Load(object sender, EventArgs e)
+        private void ConnectionForm_Load(object sender, EventArgs e)
         {
             if (extra == null)
             {
@@ -656,7 +656,7 @@ namespace RALNORIA.UI
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             Text = "RALNORIA Connection";
-            Load += MainForm_Load;
+            Load += ConnectionForm_Load;
             ((System.ComponentModel.ISupportInitialize)(numTimeout)).EndInit();
             gbxConnection.ResumeLayout(false);
             gbxConnection.PerformLayout();

@@ -32,20 +32,14 @@ namespace RALNORIA.UI
         public static void UiInvoke(this Control control, Action action)
         {
             if (control.InvokeRequired)
-                control.Invoke(new Action(() =>
-                {
-                    action();
-                }));
+                control.Invoke(action);
             else
                 action();
         }
         public static void UiBeginInvoke(this Control control, Action action)
         {
             if (control.InvokeRequired)
-                control.BeginInvoke(new Action(() =>
-                {
-                    action();
-                }));
+                control.BeginInvoke(action);
             else
                 action();
         }
