@@ -235,7 +235,7 @@ namespace RALNORIA.UI
                 lblTimeOut.Enabled = true;
                 numTimeout.Enabled = true;
 
-                validate = !string.IsNullOrEmpty(txtIp.Text) && UnitiltyExtensions.IsValidateIP(txtIp.Text);
+                validate = !string.IsNullOrEmpty(txtIp.Text) && UtilityExtensions.IsValidateIP(txtIp.Text);
             }
 
             if (extra != null)

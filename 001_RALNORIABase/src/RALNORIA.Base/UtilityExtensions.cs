@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 namespace RALNORIA.Base
 {
-    public static class UnitiltyExtensions
+    public static class UtilityExtensions
     {
         public static bool IsValidateIP(this string address)
         {
