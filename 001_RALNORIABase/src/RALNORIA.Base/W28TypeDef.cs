@@ -61,9 +61,7 @@ namespace RALNORIA.Base
 
                     for (int i = 0; i < n; i++)
                     {
-                        var info = new FieldInfo(collect[i]);
-
-                        infos[i] = info;
+                        infos[i] = new FieldInfo(collect[i]);
                     }
                 }
             }

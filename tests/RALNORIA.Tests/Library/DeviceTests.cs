@@ -38,11 +38,11 @@ namespace RALNORIA.Tests.Library
             {
                 var dc = meter.Info.BuildConnection();
                 dc.Open();
-                Assert.Equal(ResultType.Ok, new CommandWriteFunction6(1, 1051, MeterRun.Password).Excute(dc).Item1.Type);
+                Assert.Equal(ResultType.Ok, new CommandWriteFunction6(1, 1051, MeterRun.Password).Execute(dc).Item1.Type);
                 var measured = new[] { 230.5f, 231.25f, 229.75f }.SelectMany(BigEndian.GetBytes).ToArray();
-                Assert.Equal(ResultType.Ok, new CommandWriteFunction16(1, 40000, measured).Excute(dc).Item1.Type);
+                Assert.Equal(ResultType.Ok, new CommandWriteFunction16(1, 40000, measured).Execute(dc).Item1.Type);
                 var harmonics = Enumerable.Range(1, 40).Select(i => i * 0.5f).SelectMany(BigEndian.GetBytes).ToArray();
-                Assert.Equal(ResultType.Ok, new CommandWriteFunction16(1, 40120, harmonics).Excute(dc).Item1.Type);
+                Assert.Equal(ResultType.Ok, new CommandWriteFunction16(1, 40120, harmonics).Execute(dc).Item1.Type);
 
                 var measurement = new Measurement(1);
                 Assert.True(measurement.Read(dc));

@@ -13,8 +13,8 @@ namespace RALNORIA.Tests.Library
         [Fact]
         public void CrcOfAKnownFrame()
         {
-            Assert.Equal((ushort)0x0A84, Request.CalcluteCrcModbus());
-            Assert.Equal((ushort)0x0A84, Request.ToList().CalcluteCrcModbus());
+            Assert.Equal((ushort)0x0A84, Request.CalculateCrcModbus());
+            Assert.Equal((ushort)0x0A84, Request.ToList().CalculateCrcModbus());
         }
 
         [Fact]
@@ -23,7 +23,7 @@ namespace RALNORIA.Tests.Library
             var checker = new DataReceiveCheckerExtracter(new CommandReadFunction3(1, 0, 1));
             // answer: unit 1, fc 3, 2 bytes, value 0x1234
             var answer = new byte[] { 0x01, 0x03, 0x02, 0x12, 0x34 }.ToList();
-            var crc = answer.CalcluteCrcModbus();
+            var crc = answer.CalculateCrcModbus();
             answer.Add((byte)(crc & 0xFF));
             answer.Add((byte)(crc >> 8));
 
@@ -42,7 +42,7 @@ namespace RALNORIA.Tests.Library
 
             // exception reply: unit 1, fc 3 | 0x80, code 2
             var exception = new byte[] { 0x01, 0x83, 0x02 }.ToList();
-            crc = exception.CalcluteCrcModbus();
+            crc = exception.CalculateCrcModbus();
             exception.Add((byte)(crc & 0xFF));
             exception.Add((byte)(crc >> 8));
             Assert.True(checker.IsFinishedReceive(exception));

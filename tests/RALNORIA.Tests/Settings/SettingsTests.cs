@@ -105,7 +105,7 @@ namespace RALNORIA.Tests.Settings
                 dc.Open();
                 var write = new Config(1) { DateTime = new ConfigDateTime { Value = new System.DateTime(2024, 3, 20, 13, 45, 30) } };
                 Assert.True(write.WriteToDevice(dc, MeterRun.Password).Item1);
-                var (result, data) = new CommandReadFunction3(1, 1000, 6).Excute(dc);
+                var (result, data) = new CommandReadFunction3(1, 1000, 6).Execute(dc);
                 var read = new Config(1);
                 Assert.True(read.ReadFromDevice(dc));
                 dc.Close();

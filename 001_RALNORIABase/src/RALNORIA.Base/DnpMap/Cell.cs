@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SMAH1;
 
-using RALNORIA.Interpreter;
-
 namespace RALNORIA.Base.DnpMap
 {
 	public abstract class Cell
@@ -224,7 +222,7 @@ namespace RALNORIA.Base.DnpMap
 		/// </summary>
 		public bool IsReserve
 		{
-			get { return Index == 32000; }
+			get { return Index == RESERVE_INDEX; }
 		}
 	}
 

@@ -59,7 +59,7 @@ namespace RALNORIA.Base.DnpMap
                 byte[] sigBytes = Encoding.ASCII.GetBytes(Signature);
                 byte[] versionBytes = Encoding.ASCII.GetBytes(Version1);
 
-                var bytes = new List<byte>(cellCountList.Count * 2 + cellList.Count * 8 + sigBytes.Length + versionBytes.Length);
+                var bytes = new List<byte>(cellCountList.Count * 2 + cellList.Count * Cell.CELL_LENGTH + sigBytes.Length + versionBytes.Length);
 
                 bytes.AddRange(sigBytes);
                 bytes.AddRange(versionBytes);
@@ -74,7 +74,7 @@ namespace RALNORIA.Base.DnpMap
                     cell.Save(bytes);
                 }
 
-                if (bytes.Count != cellCountList.Count * 2 + cellList.Count * 8 + sigBytes.Length + versionBytes.Length)
+                if (bytes.Count != cellCountList.Count * 2 + cellList.Count * Cell.CELL_LENGTH + sigBytes.Length + versionBytes.Length)
                 {
                     throw new Exception("Something error (in save)!");
                 }
@@ -135,7 +135,7 @@ namespace RALNORIA.Base.DnpMap
                         cellCount += cellCountList[cellCountList.Count - 1];
                     }
 
-                    if (bytes.Length != cellCountList.Count * 2 + cellCount * 8 + sigBytes.Length + versionBytes.Length)
+                    if (bytes.Length != cellCountList.Count * 2 + cellCount * Cell.CELL_LENGTH + sigBytes.Length + versionBytes.Length)
                     {
                         throw new Exception("Something error (in load)!");
                     }
@@ -150,7 +150,7 @@ namespace RALNORIA.Base.DnpMap
                             var cell = ctInfo.Field.FactoryCell();
                             cell.Load(bytes, bIndex);
                             cells.Add(cell);
-                            bIndex += 8;
+                            bIndex += Cell.CELL_LENGTH;
                         }
                         result[ctInfo.Field] = cells.ToArray();
 

@@ -44,7 +44,7 @@ namespace RALNORIA.Base.DnpMap
         public void Send(DeviceConnection connection, byte netNumber, ushort password)
         {
             bool closeConnection = false;
-            bool e = false;
+            bool isDnpSupported = false;
             ErrorMessage = string.Empty;
 
             CommandWriteFunction6 cmdPassword = new CommandWriteFunction6(netNumber, 1051, password);
@@ -63,7 +63,7 @@ namespace RALNORIA.Base.DnpMap
                     }
                 }
                 
-                var dicAddressAndByte = BuildPartsforSend();
+                var dicAddressAndByte = BuildPartsForSend();
 
                 int stepCount = 3 + dicAddressAndByte.Keys.Count;
                 OnSending(1, "Open", stepCount);
@@ -78,7 +78,7 @@ namespace RALNORIA.Base.DnpMap
                 {
                     if (!String.IsNullOrEmpty(serial.Value))
                     {
-                        e = serial.Value[0] == '7' || serial.Value[0] == '9';
+                        isDnpSupported = serial.Value[0] == '7' || serial.Value[0] == '9';
                     }
                 }
                 else
@@ -86,10 +86,10 @@ namespace RALNORIA.Base.DnpMap
                     ErrorMessage = "Reading serial failed.";
                 }
 
-                if (e)
+                if (isDnpSupported)
                 {
                     OnSending(2, "Check password", stepCount);
-                    var (result, _) = cmdPassword.Excute(connection);
+                    var (result, _) = cmdPassword.Execute(connection);
                     if (result.Type != ResultType.Ok)
                     {
                         if (result.Type == ResultType.Error)
@@ -111,7 +111,7 @@ namespace RALNORIA.Base.DnpMap
 
                             CommandWriteFunction16 cmdSend = new CommandWriteFunction16(netNumber, (ushort)(item.Key + ADDRESS), item.Value);
 
-                            var (result2, _) = cmdSend.Excute(connection);
+                            var (result2, _) = cmdSend.Execute(connection);
                             if (result2.Type != ResultType.Ok)
                             {
                                 if (result2.Type == ResultType.Error)
@@ -153,11 +153,11 @@ namespace RALNORIA.Base.DnpMap
             }
         }
 
-        private Dictionary<ushort, byte[]> BuildPartsforSend()
+        private Dictionary<ushort, byte[]> BuildPartsForSend()
         {
             Dictionary<ushort, byte[]> result = new Dictionary<ushort, byte[]>();
 
-            byte[] clear = Enumerable.Range(0, 8).Select((_) => (byte)0).ToArray(); // all byte is 0
+            byte[] clear = Enumerable.Range(0, Cell.CELL_LENGTH).Select((_) => (byte)0).ToArray(); // all byte is 0
 
             List<byte> bytes = null;
 
@@ -236,12 +236,12 @@ namespace RALNORIA.Base.DnpMap
 
                 OnSending(step, "Read serial", stepCount);
                 Serial serial = new Serial(netNumber);
-                bool e = false;
+                bool isDnpSupported = false;
                 if (serial.Read(connection))
                 {
                     if (!String.IsNullOrEmpty(serial.Value))
                     {
-                        e = serial.Value[0] == '7' || serial.Value[0] == '9';
+                        isDnpSupported = serial.Value[0] == '7' || serial.Value[0] == '9';
                     }
                 }
                 else
@@ -249,10 +249,10 @@ namespace RALNORIA.Base.DnpMap
                     ErrorMessage = "Reading serial failed.";
                 }
 
-                if (e)
+                if (isDnpSupported)
                 {
                     CommandReadFunction3 cmd = new CommandReadFunction3(netNumber, ADDRESS, BLOCK);
-                    var (result, bytes) = cmd.Excute(connection);
+                    var (result, bytes) = cmd.Execute(connection);
                     if (result.Type != ResultType.Ok)
                     {
                         if (result.Type == ResultType.Error)
@@ -272,7 +272,7 @@ namespace RALNORIA.Base.DnpMap
                         stepCount = 1;
                         foreach (var ctInfo in ctInfoList)
                         {
-                            cell.Load(bytes, ctInfo.CountAddress * 8);
+                            cell.Load(bytes, ctInfo.CountAddress * Cell.CELL_LENGTH);
                             stepCount += cell.Index;
                             cellCountList.Add(cell.Index);
                         }
@@ -285,28 +285,28 @@ namespace RALNORIA.Base.DnpMap
                             var address = (ushort)(infoType.StartObjectIndex * 4);
 
                             List<byte> allBytes = new List<byte>();
-                            int address1 = -1;
-                            for (int cell1 = 0; cell1 < count; cell1 += CELL_BLOCK)
+                            int blockIndex = -1;
+                            for (int firstCell = 0; firstCell < count; firstCell += CELL_BLOCK)
                             {
-                                address1++;
-                                step += Math.Min(CELL_BLOCK, count - cell1);
+                                blockIndex++;
+                                step += Math.Min(CELL_BLOCK, count - firstCell);
                                 OnSending(step, $"Reading {step - 1} of {stepCount - 1} ....", stepCount);
 
-                                CommandReadFunction3 cmd1 = new CommandReadFunction3(netNumber, (ushort)(address1 * BLOCK + address + ADDRESS), BLOCK);
-                                var (result1, bytes1) = cmd1.Excute(connection);
+                                CommandReadFunction3 cmd1 = new CommandReadFunction3(netNumber, (ushort)(blockIndex * BLOCK + address + ADDRESS), BLOCK);
+                                var (result1, bytes1) = cmd1.Execute(connection);
 
                                 if (result1.Type != ResultType.Ok)
                                 {
                                     if (result1.Type == ResultType.Error)
                                     {
                                         ErrorMessage =
-                                            $"Reading from address {address1 * BLOCK + address} has ERROR with code '{result1.ErrorCode}'.";
+                                            $"Reading from address {blockIndex * BLOCK + address} has ERROR with code '{result1.ErrorCode}'.";
                                         break;
                                     }
                                     else
                                     {
                                         ErrorMessage =
-                                            $"Reading from address {address1 * BLOCK + address} failed.";
+                                            $"Reading from address {blockIndex * BLOCK + address} failed.";
                                         break;
                                     }
                                 }
@@ -325,7 +325,7 @@ namespace RALNORIA.Base.DnpMap
                             for (int j = 0; j < count; j++)
                             {
                                 cell = infoType.Field.FactoryCell();
-                                cell.Load(bytes, j * 8);
+                                cell.Load(bytes, j * Cell.CELL_LENGTH);
                                 cellList.Add(cell);
                             }
                             this[infoType.Field] = cellList.ToArray();

@@ -106,17 +106,17 @@ namespace RALNORIA.Base.Download
 				if (!state.hasError)
 				{
 					OnDownloadState(RALNORIA.Base.Download.DownloadState.Interpreter, -1, -1);
-					var W28download = Path.GetTempFileName();
+					var tempFile = Path.GetTempFileName();
 					try
 					{
-						File.WriteAllBytes(W28download, state.data.ToArray());
-						var W28txt = InterpreterPF.Load(W28download, false);
-						File.Delete(W28download);
-						OnDownloadFinal(string.Join(Environment.NewLine, W28txt.Lines));
+						File.WriteAllBytes(tempFile, state.data.ToArray());
+						var interpreter = InterpreterPF.Load(tempFile, false);
+						File.Delete(tempFile);
+						OnDownloadFinal(string.Join(Environment.NewLine, interpreter.Lines));
 					}
 					catch
 					{
-						File.Delete(W28download);
+						File.Delete(tempFile);
 						OnDownloadError(RALNORIA.Base.Download.DownloadState.Interpreter, 
 							new Exception("Interpreter failed."));
 					}

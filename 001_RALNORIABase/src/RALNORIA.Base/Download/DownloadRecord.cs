@@ -121,17 +121,17 @@ namespace RALNORIA.Base.Download
 				if (!state.hasError)
 				{
 					OnDownloadState(RALNORIA.Base.Download.DownloadState.Interpreter, -1, -1);
-					var W28record = Path.GetTempFileName();
+					var tempFile = Path.GetTempFileName();
 					try
 					{
-						File.WriteAllBytes(W28record, state.data.ToArray());
-						var W28dbf = InterpreterRecord.Load(W28record, false);
-						File.Delete(W28record);
-						OnDownloadFinal(W28dbf);
+						File.WriteAllBytes(tempFile, state.data.ToArray());
+						var interpreter = InterpreterRecord.Load(tempFile, false);
+						File.Delete(tempFile);
+						OnDownloadFinal(interpreter);
 					}
 					catch
 					{
-						File.Delete(W28record);
+						File.Delete(tempFile);
 						OnDownloadError(RALNORIA.Base.Download.DownloadState.Interpreter,
 							new Exception("Interpreter failed."));
 					}

@@ -77,12 +77,12 @@ namespace RALNORIA.Base.Modbus
             lst.AddRange(BigEndian.GetBytes(value));
         }
 
-        public Tuple<Result, byte[]> Excute(DeviceConnection dc)
+        public Tuple<Result, byte[]> Execute(DeviceConnection dc)
         {
             Result r;
             byte[] d;
 
-            (r, d) = dc.SendAndRecieve(this);
+            (r, d) = dc.SendAndReceive(this);
 
             if (r.Type == ResultType.Ok) return Interpreter(r, d);
 

@@ -5,21 +5,21 @@ namespace RALNORIA.Base.Modbus
 {
     public static class ModbusCrcExtension
     {
-        public static ushort CalcluteCrcModbus(this byte[] buf)
+        public static ushort CalculateCrcModbus(this byte[] buf)
         {
-            return CalcluteCrcModbus(buf, 0, buf.Length);
+            return CalculateCrcModbus(buf, 0, buf.Length);
         }
 
-        public static ushort CalcluteCrcModbus(this List<byte> buf)
+        public static ushort CalculateCrcModbus(this List<byte> buf)
         {
-            return CalcluteCrcModbus(buf, 0, buf.Count);
+            return CalculateCrcModbus(buf, 0, buf.Count);
         }
 
         #region "Native Code"
 
         private const ushort POLY = 0xA001;
 
-        public static ushort CalcluteCrcModbus(this byte[] buf, int start, int length)
+        public static ushort CalculateCrcModbus(this byte[] buf, int start, int length)
         {
             ushort crc = 0xFFFF;
 
@@ -49,7 +49,7 @@ namespace RALNORIA.Base.Modbus
             return crc;
         }
 
-        public static ushort CalcluteCrcModbus(this List<byte> buf, int start, int length)
+        public static ushort CalculateCrcModbus(this List<byte> buf, int start, int length)
         {
             ushort crc = 0xFFFF;
 

@@ -32,7 +32,7 @@ namespace RALNORIA.Base.Modbus
             Result r;
             byte[] d;
 
-            (r, d) = f.Excute(dc);
+            (r, d) = f.Execute(dc);
 
             if ((r.Type != ResultType.Ok) || (d.Length != 14)) return false;
 

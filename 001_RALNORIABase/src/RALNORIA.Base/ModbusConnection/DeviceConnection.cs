@@ -20,9 +20,9 @@ namespace RALNORIA.Base.ModbusConnection
             get { return waitForReadWrite > 0; }
         }
 
-        protected abstract System.Tuple<Result, byte[]> SendAndRecieveInternal(CommandBase cmd);
+        protected abstract System.Tuple<Result, byte[]> SendAndReceiveInternal(CommandBase cmd);
 
-        internal System.Tuple<Result, byte[]> SendAndRecieve(CommandBase cmd)
+        internal System.Tuple<Result, byte[]> SendAndReceive(CommandBase cmd)
         {
             long now = System.DateTime.Now.Ticks;
             long minticks = MIN_DELAY_BETWEEN_COMMANDS * System.TimeSpan.TicksPerSecond / 1000;
@@ -31,7 +31,7 @@ namespace RALNORIA.Base.ModbusConnection
             {
                 System.Threading.Thread.Sleep((int)((lasttime + minticks - now) / System.TimeSpan.TicksPerMillisecond + 1));
             }
-            var (r, data) = SendAndRecieveInternal(cmd);
+            var (r, data) = SendAndReceiveInternal(cmd);
             lasttime = System.DateTime.Now.Ticks;
             waitForReadWrite--;
             if (r.Type == ResultType.Ok)

@@ -76,8 +76,7 @@ namespace RALNORIA.Base.Modbus.Config
 
         protected void OnProgress(ProgressEventArgs e)
         {
-            var temp = Progress;
-            temp?.Invoke(this, e);
+            Progress?.Invoke(this, e);
         }
 
         #region config
@@ -541,7 +540,7 @@ namespace RALNORIA.Base.Modbus.Config
                     return false;
                 }
                 CommandReadFunction3 command = new CommandReadFunction3(NetNumber, (ushort)(ADDRESS + num), (ushort)read);
-                var (result, data) = command.Excute(dc);
+                var (result, data) = command.Execute(dc);
                 if (result.Type != ResultType.Ok || data.Length != read * 2)
                 {
                     return false;
@@ -637,7 +636,7 @@ namespace RALNORIA.Base.Modbus.Config
                     {
                         return Tuple.Create(false, "Cancel operation.");
                     }
-                    var (result, _) = t.Excute(dc);
+                    var (result, _) = t.Execute(dc);
                     if (result.Type == ResultType.Ok)
                     {
                         break;

@@ -85,14 +85,14 @@ namespace RALNORIA.Base.Modbus.Config
 		}
 
 		internal DigitalOutputBase(int address, string title, string dimension,
-			ushort minimum, ushort maximum, byte _decimalPlace)
+			ushort minimum, ushort maximum, byte decimalPlace)
 		{
 			Address = address;
 			Title = title;
 			Dimension = dimension;
 			Minimum = minimum;
 			Maximum = maximum;
-			DecimalPlace = _decimalPlace;
+			DecimalPlace = decimalPlace;
 			Enable = false;
 			_pickupValue = maximum;
 			_pickupDelay = 255;

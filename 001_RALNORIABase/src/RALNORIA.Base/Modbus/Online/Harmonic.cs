@@ -20,7 +20,7 @@ namespace RALNORIA.Base.Modbus.Online
             Result r;
             byte[] d;
 
-            (r, d) = cmd.Excute(dc);
+            (r, d) = cmd.Execute(dc);
 
             if (r.Type == ResultType.Ok)
             {

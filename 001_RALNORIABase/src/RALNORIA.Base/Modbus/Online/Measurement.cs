@@ -637,9 +637,7 @@ namespace RALNORIA.Base.Modbus.Online
           infos = new FieldInfo[count];
           for (int i = 0; i < count; i++)
           {
-            Field f = (Field)i;
-            var fi = new FieldInfo(f);
-            infos[i] = fi;
+            infos[i] = new FieldInfo((Field)i);
           }
         }
       }
@@ -733,8 +731,8 @@ namespace RALNORIA.Base.Modbus.Online
     }
     public bool Read(DeviceConnection dc)
     {
-      var (resut, data) = cmd.Excute(dc);
-      if (resut.Type == ResultType.Ok)
+      var (result, data) = cmd.Execute(dc);
+      if (result.Type == ResultType.Ok)
       {
         this.data = data;
         this.dic = new Dictionary<Field, float>();

@@ -24,7 +24,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
                     return false;
                 }
 
-                var sum = LittleEndian.GetBytes(ModbusCrcExtension.CalcluteCrcModbus(data, 0, len));
+                var sum = LittleEndian.GetBytes(ModbusCrcExtension.CalculateCrcModbus(data, 0, len));
 
                 if (data[len] == sum[0] && data[len + 1] == sum[1])
                 {

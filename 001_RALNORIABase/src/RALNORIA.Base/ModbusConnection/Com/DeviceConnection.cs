@@ -61,7 +61,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
         #endregion
 
         #region SendReceiveInternal
-        protected override Tuple<Result, byte[]> SendAndRecieveInternal(CommandBase cmd)
+        protected override Tuple<Result, byte[]> SendAndReceiveInternal(CommandBase cmd)
         {
             PortDialoge pd = PortDialoge;
 
@@ -70,12 +70,12 @@ namespace RALNORIA.Base.ModbusConnection.Com
 
             List<byte> data = new List<byte>();
             data.AddRange(cmdBytes);
-            data.AddRange(LittleEndian.GetBytes(cmdBytes.CalcluteCrcModbus()));
+            data.AddRange(LittleEndian.GetBytes(cmdBytes.CalculateCrcModbus()));
 
-            int timeOutMilliSecound = 1000 + // standard timeout
+            int timeoutMilliseconds = 1000 + // standard timeout
                 (int)(2805f * (1f / ConfigurationPort.BaudRate) * 1000);
 
-            pd.SendCommand(data.ToArray(), drce, timeOutMilliSecound);
+            pd.SendCommand(data.ToArray(), drce, timeoutMilliseconds);
             while (pd.State == PortDialoge.ActionState.Work)
             {
                 System.Threading.Thread.Sleep(100);

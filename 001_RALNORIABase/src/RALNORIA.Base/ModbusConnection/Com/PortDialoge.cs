@@ -399,7 +399,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
         #endregion
         // Let this thread waiting answer
 
-        #region->class MyWatch
+        #region class MyWait
         private class MyWait
         {
             private bool bAbort;

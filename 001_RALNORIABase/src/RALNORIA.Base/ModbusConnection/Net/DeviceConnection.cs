@@ -51,7 +51,7 @@ namespace RALNORIA.Base.ModbusConnection.Net
 
 
 
-        protected override System.Tuple<Result, byte[]> SendAndRecieveInternal(CommandBase cmd)
+        protected override System.Tuple<Result, byte[]> SendAndReceiveInternal(CommandBase cmd)
         {
             var data = cmd.BuildModbusData();
             var lst = new System.Collections.Generic.List<byte>();
@@ -96,7 +96,7 @@ namespace RALNORIA.Base.ModbusConnection.Net
                             if (IsOpen)
                             {
                                 System.Diagnostics.Trace.WriteLine("Send 'Keep Alive'");
-                                var (r, _) = CommandKeepAliveLoop.Excute(this);
+                                var (r, _) = CommandKeepAliveLoop.Execute(this);
                                 t = r.Type;
                             }
                         }
