@@ -1,7 +1,7 @@
 namespace RALNORIA.DnpMap
 {
     /// <summary>
-    /// 實作本介面的 Form 類別可與 <see cref="DragLbxDvgManager"/> 搭配使用，讓使用者能夠在拖拉 ListBox 與 DataGridView 項目時自動修正位置
+    /// 實作本介面的 Form 類別可與 <see cref="DragLbxDgvManager"/> 搭配使用，讓使用者能夠在拖拉 ListBox 與 DataGridView 項目時自動修正位置
     /// </summary>
     public interface IDragMove
     {

@@ -14,7 +14,7 @@ namespace RALNORIA.DnpMap.SubForm
 {
     public partial class BOForm : Form, IDragMove
     {
-        DragLbxDvgManager manager;
+        DragLbxDgvManager manager;
         DataTable dtDgv;
         Dictionary<string, bool> dicShow;
         Dictionary<string, BinaryOutputFieldInfo> dicInfo;
@@ -39,7 +39,7 @@ namespace RALNORIA.DnpMap.SubForm
 
             // 建立拖曳管理物件（類別）
             // 將左（listbox）或右（datagridview）左邊數來的第一個欄位視爲 Name（ListBox 第一欄只有名稱，DataGridView 第二欄纔是名稱）
-            manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
+            manager = new DragLbxDgvManager(dgv, lbx, this, new int[] { 1, 0 });
 
             dicShow = new Dictionary<string, bool>();
             dicInfo = new Dictionary<string, BinaryOutputFieldInfo>();

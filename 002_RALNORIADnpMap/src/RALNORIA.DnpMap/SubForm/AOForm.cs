@@ -13,7 +13,7 @@ namespace RALNORIA.DnpMap.SubForm
     public partial class AOForm : Form, IDragMove
     {
         private const string RESERVE = "Reserve";
-        private DragLbxDvgManager manager;
+        private DragLbxDgvManager manager;
 
         private DataTable dtDgv;
 
@@ -26,7 +26,7 @@ namespace RALNORIA.DnpMap.SubForm
 
             Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.AnalogOutput, 0);
 
-            manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
+            manager = new DragLbxDgvManager(dgv, lbx, this, new int[] { 1, 0 });
             dic = new Dictionary<string, bool>();
             map = new Map<string, ushort>();
 
@@ -59,12 +59,10 @@ namespace RALNORIA.DnpMap.SubForm
             var cells = new List<Cell>();
 
             dgv.EndEdit();
-            UInt16 offset = 0;
             foreach (DataRow row in dtDgv.Rows)
             {
                 var cell = (Cell)DataRow2Cell(row);
                 cells.Add(cell);
-                ++offset;
             }
 
             return cells.ToArray();

@@ -10,14 +10,12 @@ using RALNORIA.UI;
 
 namespace RALNORIA.DnpMap.SubForm
 {
-    using ListControl = System.Windows.Forms.ListBox;
-    using DgvControl = System.Windows.Forms.DataGridView;
     
     public partial class AIForm : Form, IDragMove
     {
         private const string RESERVE = "Reserve";
         
-        private DragLbxDvgManager manager;
+        private DragLbxDgvManager manager;
         
         private DataTable dtDgv;
         // true is not selected.
@@ -62,7 +60,7 @@ namespace RALNORIA.DnpMap.SubForm
             Column6.NotifyItemsCollectionChanged();
             // ======================
 
-            manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
+            manager = new DragLbxDgvManager(dgv, lbx, this, new int[] { 1, 0 });
             dic = new Dictionary<string, bool>();
             map = new Map<string, ushort>();
 

@@ -7,7 +7,7 @@ namespace RALNORIA.DnpMap
     /// Drags items between a ListBox and a DataGridView (both ways, and within each) and hands each drop to the
     /// owner's IDragMove methods; a drop past the last item gives the destination index -1 (append).
     /// </summary>
-    public class DragLbxDvgManager
+    public class DragLbxDgvManager
     {
         private readonly DataGridView dgv;
         private readonly ListBox lbx;
@@ -24,7 +24,7 @@ namespace RALNORIA.DnpMap
         }
 
         /// <param name="nameColumns">The name column of the grid and of the list; a drop hands on indexes only.</param>
-        public DragLbxDvgManager(DataGridView dgv, ListBox lbx, IDragMove owner, int[] nameColumns)
+        public DragLbxDgvManager(DataGridView dgv, ListBox lbx, IDragMove owner, int[] nameColumns)
         {
             this.dgv = dgv;
             this.lbx = lbx;

@@ -10,7 +10,7 @@ namespace RALNORIA.DnpMap.SubForm
 {
     public partial class BCForm : Form, IDragMove
     {
-        DragLbxDvgManager manager;
+        DragLbxDgvManager manager;
         private DataTable dtDgv;
         private Dictionary<string, bool> dic;
         private Map<string, ushort> map;
@@ -20,7 +20,7 @@ namespace RALNORIA.DnpMap.SubForm
             InitializeComponent();
 
             Text = EnumInfoBase<CellType>.GetFieldDescription(CellType.BinaryCounter, 0);
-            manager = new DragLbxDvgManager(dgv, lbx, this, new int[] { 1, 0 });
+            manager = new DragLbxDgvManager(dgv, lbx, this, new int[] { 1, 0 });
 
             dic = new Dictionary<string, bool>();
             map = new Map<string, ushort>();

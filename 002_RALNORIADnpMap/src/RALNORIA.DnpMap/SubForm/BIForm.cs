@@ -10,7 +10,7 @@ using RALNORIA.UI;
 namespace RALNORIA.DnpMap.SubForm {
     public partial class BIForm : Form, IDragMove {
 
-        private DragLbxDvgManager manager;
+        private DragLbxDgvManager manager;
         private DataTable dtDgv;
         private Dictionary<string, bool> dic;
         private Map<string,ushort> map;
@@ -31,7 +31,7 @@ namespace RALNORIA.DnpMap.SubForm {
             this.Column4.MaxDisplayedItems = itemList.Count;
             this.Column4.NotifyItemsCollectionChanged();
 
-            this.manager = new DragLbxDvgManager(this.dgv, this.lbx, this, new int[] { 1, 0 });
+            this.manager = new DragLbxDgvManager(this.dgv, this.lbx, this, new int[] { 1, 0 });
 
             this.dic = new Dictionary<string, bool>();
             this.map = new Map<string, ushort>();
