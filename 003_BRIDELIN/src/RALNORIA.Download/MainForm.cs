@@ -178,24 +178,24 @@ namespace RALNORIA.Download {
                         SetWaitProgress(i, dt.Rows.Count);
 
                         DataRow r = dt.Rows[i];
-                        List<object> ll = new List<object>();
-                        for (int j = 0; (j < col.Count) && ll != null; j++) {
+                        List<object> values = new List<object>();
+                        for (int j = 0; (j < col.Count) && values != null; j++) {
                             switch (col[j].Type) {
                                 case ExportData.ExportType.String:
                                     if (r.ItemArray[j] != DBNull.Value) {
-                                        ll.Add(r.ItemArray[j].ToString());
+                                        values.Add(r.ItemArray[j].ToString());
                                     }
                                     else {
-                                        ll = null;
+                                        values = null;
                                     }
                                     break;
 
                                 case ExportData.ExportType.Decimal:
                                     if (r.ItemArray[j] != DBNull.Value) {
-                                        ll.Add(System.Convert.ToDecimal(r.ItemArray[j]));
+                                        values.Add(System.Convert.ToDecimal(r.ItemArray[j]));
                                     }
                                     else {
-                                        ll = null;
+                                        values = null;
                                     }
                                     break;
 
@@ -204,8 +204,8 @@ namespace RALNORIA.Download {
                             }
                         }
 
-                        if (ll != null) {
-                            row.AddRow(ll.ToArray());
+                        if (values != null) {
+                            row.AddRow(values.ToArray());
                         }
                     }
 
@@ -392,8 +392,7 @@ namespace RALNORIA.Download {
                     error = DownloadSection("Record", dl);
                     if (string.IsNullOrEmpty(error))
                     {
-                        InterpreterRecord l = ((DownloadRecord)dl).Result;
-                        result.RecordTable = l.ConvertToDataTable();
+                        result.RecordTable = ((DownloadRecord)dl).Result.ConvertToDataTable();
                     }
 
                     Thread.Sleep(500);

@@ -135,7 +135,7 @@ namespace RALNORIA.Download
 
         private static bool SaveDtToCsvTab(DataTable dt, string filename)
         {
-            IExportData q = new ExportCSV("\t", "\r\n", false); 
+            IExportData export = new ExportCSV("\t", "\r\n", false); 
             string tabExport = string.Empty;
 
             try
@@ -165,52 +165,52 @@ namespace RALNORIA.Download
                         throw new Exception(string.Format("Type '{0}' not support.", type));
                     }
                 }
-                IExportDataReadyForRow q2 = q.ColumnNames(cols.ToArray()).BeginRow();
+                IExportDataReadyForRow rows = export.ColumnNames(cols.ToArray()).BeginRow();
 
                 // Add row
                 for (int iRow = 0; iRow < dt.Rows.Count && string.IsNullOrEmpty(tabExport); iRow++)
                 {
                     DataRow row = dt.Rows[iRow];
-                    List<object> l1 = new List<object>();
-                    for (int i = 0; i < cols.Count && l1 != null; i++)
+                    List<object> values = new List<object>();
+                    for (int i = 0; i < cols.Count && values != null; i++)
                     {
                         switch (cols[i].Type)
                         {
                             case ExportType.String:
                                 if (row.ItemArray[i] != DBNull.Value)
                                 {
-                                    l1.Add((row.ItemArray[i]).ToString());
+                                    values.Add((row.ItemArray[i]).ToString());
                                 }
                                 else
                                 {
-                                    l1 = null;
+                                    values = null;
                                 }
                                 break;
                             case ExportType.Decimal:
                                 if (row.ItemArray[i] != DBNull.Value)
                                 {
-                                    l1.Add(Convert.ToDecimal(row.ItemArray[i]));
+                                    values.Add(Convert.ToDecimal(row.ItemArray[i]));
                                 }
                                 else
                                 {
-                                    l1 = null;
+                                    values = null;
                                 }
                                 break;
                             default:
                                 throw new Exception(string.Format("'{0}' is not in switch (1).", cols[i]));
                         }                        
                     }
-                    if (l1 != null)
+                    if (values != null)
                     {
-                        q2.AddRow(l1.ToArray());
+                        rows.AddRow(values.ToArray());
                     }
                 }
 
                 // Return
                 if (string.IsNullOrEmpty(tabExport))
                 {
-                    IExportDataByte q3 = q2.EndRow();
-                    File.WriteAllBytes(filename, q3.GetBytes());
+                    IExportDataByte bytes = rows.EndRow();
+                    File.WriteAllBytes(filename, bytes.GetBytes());
                 }
             }
             catch (Exception ex)

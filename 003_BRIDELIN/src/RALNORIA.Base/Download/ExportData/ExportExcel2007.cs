@@ -50,9 +50,7 @@ namespace RALNORIA.Base.Download.ExportData
             {
                 throw new Exception("Write row finished!");
             }
-            List<object> ls = new List<object>();
-            ls.AddRange(datas);
-            this.dt.Rows.Add(ls.ToArray());
+            this.dt.Rows.Add(datas);
             return this;
         }
 
