@@ -39,8 +39,8 @@ namespace RALNORIA.Tests.Settings
             var result = new Config(1);
             foreach (var page in NewPages())
             {
-                Assert.True(page.UpdateFormFormConfig(shown));
-                page.UpdateConfigFormForm(result);
+                Assert.True(page.UpdateFormFromConfig(shown));
+                page.UpdateConfigFromForm(result);
             }
             return result;
         }

@@ -35,7 +35,7 @@ namespace RALNORIA.Settings.Forms
         
         public string Title => Text;
              
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.MaxDemandCurrent = new MaxDemandCurrent()
             {
@@ -46,7 +46,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (!(config.MaxDemandCurrent is MaxDemandCurrent child))
             {

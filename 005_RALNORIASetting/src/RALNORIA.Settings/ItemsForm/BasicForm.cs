@@ -10,8 +10,6 @@ namespace RALNORIA.Settings.ItemsForm
     using RALNORIA.Settings.OptionForms;
     using RALNORIA.UI;
 
-    using StateConfig = RALNORIA.UI.StateConfig;
-
     public class BasicForm : Form
     {
         private const string DISABLE = "Disable";
@@ -88,10 +86,10 @@ namespace RALNORIA.Settings.ItemsForm
             this.lblLine.Visible = false;
 
             this.dicState = new Dictionary<int, State>();
-            List<BaseItem> list2 = this.items.OrderBy(a => a.GroupIndex).ThenBy(a => a.ItemIndex).ToList();
+            List<BaseItem> sortedItems = this.items.OrderBy(a => a.GroupIndex).ThenBy(a => a.ItemIndex).ToList();
             int index = -1;
-            int key = list2.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
-            foreach (BaseItem item in list2)
+            int key = sortedItems.OrderBy(a => a.GroupIndex).Select(a => a.GroupIndex).First() - 1;
+            foreach (BaseItem item in sortedItems)
             {
                 index++;
                 if (key != item.GroupIndex)
@@ -499,9 +497,9 @@ namespace RALNORIA.Settings.ItemsForm
                 string value = rf.Value;
                 if (!string.IsNullOrEmpty(value))
                 {
-                    if (item.Normaziler != null)
+                    if (item.Normalizer != null)
                     {
-                        value = item.Normaziler(value);
+                        value = item.Normalizer(value);
                     }
                 }
 

@@ -45,10 +45,8 @@ namespace RALNORIA.Settings.Forms
         
         public string Title => Text;
              
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
-            var c = config;
-            var type = typeof(T);
             var child = new T()
             {
                 Enable = ((ListItem)items[0]).Value == 1, 
@@ -58,12 +56,12 @@ namespace RALNORIA.Settings.Forms
                 DropoutValue = (ushort)((RangeItem) items[4]).Value, 
                 DropoutDelay = (ushort)((RangeItem) items[5]).Value,
             };
-            c[type] = child;
+            config[typeof(T)] = child;
 
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (!(config[typeof(T)] is DigitalOutputBase child))
             {

@@ -75,7 +75,7 @@ namespace RALNORIA.Settings.Forms
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             var menu = DefaultMenu.ItemType.None;
             for (int i = 0; i < menuItems.Length; i++)
@@ -97,7 +97,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (config.DefaultMenu == null)
             {

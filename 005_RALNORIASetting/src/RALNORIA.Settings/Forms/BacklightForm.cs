@@ -30,7 +30,7 @@ namespace RALNORIA.Settings.Forms
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.Backlight = new Backlight()
             {
@@ -40,7 +40,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (config.Backlight == null)
             {

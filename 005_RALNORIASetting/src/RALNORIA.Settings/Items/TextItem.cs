@@ -4,7 +4,7 @@ namespace RALNORIA.Settings.Items
 
     public class TextItem : BaseItem
     {
-        public delegate string NormazileFunction(string input);
+        public delegate string NormalizeFunction(string input);
 
         public Regex Pattern { get; set; }
 
@@ -12,6 +12,6 @@ namespace RALNORIA.Settings.Items
 
         public string Value { get; set; }
 
-        public NormazileFunction Normaziler { get; set; }
+        public NormalizeFunction Normalizer { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using RALNORIA.Base.Modbus.Config;
@@ -6,48 +8,50 @@ using RALNORIA.Settings.ItemsForm;
 
 namespace RALNORIA.Settings.Forms
 {
-    public class PhaseSequenceForm : BasicForm, IChild
+    public class DayLightSavingForm : BasicForm, IChild
     {
-        public PhaseSequenceForm()
+        public DayLightSavingForm()
         {
             base.SetItems(
                 new ListItem()
                 {
-                    Title = "Function",
+                    Title = "Daylight Saving",
                     Dimension = "",
                     ItemIndex = 0,
                     GroupIndex = 0,
                     GroupTitle = "",
-                    Items = GenerateListFromEnum<PhaseSequence.PhaseSequenceType>(),
+                    Items = GenerateList("Disable", "Enable"),
                     Value = 0,
                 }
             );
 
-            Text = "Phase Sequence";
+            Text = "Daylight Saving";
         }
+
+        private List<string> GenerateList(params string[] list) => list.ToList();
 
         public Form Form => this;
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
-            config.PhaseSequence = new PhaseSequence()
+            config.DayLightSaving = new DayLightSaving()
             {
-                Type = (PhaseSequence.PhaseSequenceType)((ListItem)items[0]).Value,
+                Enable = ((ListItem)items[0]).Value == 1,
             };
 
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
-            if (config.PhaseSequence == null)
+            if (config.DayLightSaving == null)
             {
                 return false;
             }
 
-            ((ListItem)items[0]).Value = (ushort)config.PhaseSequence.Type;
+            ((ListItem)items[0]).Value = config.DayLightSaving.Enable ? 1 : 0;
 
             ShowValueInControls();
 

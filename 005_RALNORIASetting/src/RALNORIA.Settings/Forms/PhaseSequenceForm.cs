@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 
 using RALNORIA.Base.Modbus.Config;
@@ -8,50 +6,48 @@ using RALNORIA.Settings.ItemsForm;
 
 namespace RALNORIA.Settings.Forms
 {
-    public class BuzzerForm : BasicForm, IChild
+    public class PhaseSequenceForm : BasicForm, IChild
     {
-        public BuzzerForm()
+        public PhaseSequenceForm()
         {
             base.SetItems(
                 new ListItem()
                 {
-                    Title = "Buzzer",
+                    Title = "Function",
                     Dimension = "",
                     ItemIndex = 0,
                     GroupIndex = 0,
                     GroupTitle = "",
-                    Items = GenerateList("Disable", "Enable"),
+                    Items = GenerateListFromEnum<PhaseSequence.PhaseSequenceType>(),
                     Value = 0,
                 }
             );
 
-            Text = "Buzzer";
+            Text = "Phase Sequence";
         }
-
-        private List<string> GenerateList(params string[] list) => list.ToList();
 
         public Form Form => this;
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
-            config.Buzzer = new Buzzer()
+            config.PhaseSequence = new PhaseSequence()
             {
-                Enable = ((ListItem)items[0]).Value == 1,
+                Type = (PhaseSequence.PhaseSequenceType)((ListItem)items[0]).Value,
             };
 
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
-            if (config.Buzzer == null)
+            if (config.PhaseSequence == null)
             {
                 return false;
             }
 
-            ((ListItem)items[0]).Value = config.Buzzer.Enable ? 1 : 0;
+            ((ListItem)items[0]).Value = (ushort)config.PhaseSequence.Type;
 
             ShowValueInControls();
 

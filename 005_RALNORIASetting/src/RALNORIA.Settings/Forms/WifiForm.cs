@@ -86,7 +86,7 @@ namespace RALNORIA.Settings.Forms
                     GroupIndex = 1,
                     GroupTitle = "Accesspoint",
                     Pattern = patternIP,
-                    Normaziler = NormalizeIP,
+                    Normalizer = NormalizeIP,
                     AcceptEmpty = true,
                     Value = string.Empty,
                 },
@@ -130,7 +130,7 @@ namespace RALNORIA.Settings.Forms
                     GroupIndex = 2,
                     GroupTitle = "Station",
                     Pattern = patternIP,
-                    Normaziler = NormalizeIP,
+                    Normalizer = NormalizeIP,
                     AcceptEmpty = true,
                     Value = string.Empty,
                 },
@@ -142,7 +142,7 @@ namespace RALNORIA.Settings.Forms
                     GroupIndex = 2,
                     GroupTitle = "Station",
                     Pattern = patternIP,
-                    Normaziler = NormalizeIP,
+                    Normalizer = NormalizeIP,
                     AcceptEmpty = true,
                     Value = string.Empty,
                 },
@@ -154,7 +154,7 @@ namespace RALNORIA.Settings.Forms
                     GroupIndex = 2,
                     GroupTitle = "Station",
                     Pattern = patternIP,
-                    Normaziler = NormalizeIP,
+                    Normalizer = NormalizeIP,
                     AcceptEmpty = true,
                     Value = string.Empty,
                 },
@@ -204,7 +204,7 @@ namespace RALNORIA.Settings.Forms
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.Wifi = new Wifi()
             {
@@ -231,7 +231,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (config.Wifi == null)
             {

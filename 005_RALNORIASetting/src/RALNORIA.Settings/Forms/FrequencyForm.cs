@@ -6,9 +6,9 @@ using RALNORIA.Settings.ItemsForm;
 
 namespace RALNORIA.Settings.Forms
 {
-    public class FrequencyFrom : BasicForm, IChild
+    public class FrequencyForm : BasicForm, IChild
     {
-        public FrequencyFrom()
+        public FrequencyForm()
         {
             SetItems(new BaseItem[]
             {
@@ -33,7 +33,7 @@ namespace RALNORIA.Settings.Forms
         
         public string Title => Text;
              
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.Frequency = new Frequency()
             {
@@ -43,7 +43,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (!(config.Frequency is Frequency child))
             {

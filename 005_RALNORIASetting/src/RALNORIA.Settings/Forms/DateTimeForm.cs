@@ -37,7 +37,7 @@ namespace RALNORIA.Settings.Forms
             this.btnSet.Enabled = connected;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (config.DateTime == null)
             {

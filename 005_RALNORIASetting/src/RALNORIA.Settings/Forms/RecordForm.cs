@@ -44,7 +44,7 @@ namespace RALNORIA.Settings.Forms
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.Record = new Record()
             {
@@ -55,7 +55,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (config.Record == null)
             {

@@ -8,14 +8,14 @@ using RALNORIA.Settings.ItemsForm;
 
 namespace RALNORIA.Settings.Forms
 {
-    public class DayLightSavingForm : BasicForm, IChild
+    public class BuzzerForm : BasicForm, IChild
     {
-        public DayLightSavingForm()
+        public BuzzerForm()
         {
             base.SetItems(
                 new ListItem()
                 {
-                    Title = "Daylight Saving",
+                    Title = "Buzzer",
                     Dimension = "",
                     ItemIndex = 0,
                     GroupIndex = 0,
@@ -25,7 +25,7 @@ namespace RALNORIA.Settings.Forms
                 }
             );
 
-            Text = "Daylight Saving";
+            Text = "Buzzer";
         }
 
         private List<string> GenerateList(params string[] list) => list.ToList();
@@ -34,9 +34,9 @@ namespace RALNORIA.Settings.Forms
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
-            config.DayLightSaving = new DayLightSaving()
+            config.Buzzer = new Buzzer()
             {
                 Enable = ((ListItem)items[0]).Value == 1,
             };
@@ -44,14 +44,14 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
-            if (config.DayLightSaving == null)
+            if (config.Buzzer == null)
             {
                 return false;
             }
 
-            ((ListItem)items[0]).Value = config.DayLightSaving.Enable ? 1 : 0;
+            ((ListItem)items[0]).Value = config.Buzzer.Enable ? 1 : 0;
 
             ShowValueInControls();
 

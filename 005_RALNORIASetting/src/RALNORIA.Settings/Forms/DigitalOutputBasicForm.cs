@@ -41,7 +41,7 @@ namespace RALNORIA.Settings.Forms
         
         public string Title => Text;
              
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.DigitalOutputBasic = new DigitalOutputBasic()
             {
@@ -52,7 +52,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (!(config.DigitalOutputBasic is DigitalOutputBasic child))
             {

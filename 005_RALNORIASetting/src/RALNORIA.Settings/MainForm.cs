@@ -18,7 +18,7 @@ namespace RALNORIA.Settings
     {
         private ConnectionInfo ci;
         private DeviceConnection con;
-        private bool clossing;
+        private bool closing;
         private object objLock;
 
         private List<IChild> lstPages;
@@ -41,7 +41,7 @@ namespace RALNORIA.Settings
             this.lstPages.Add(new DayLightSavingForm());
             this.lstPages.Add(new CTForm());
             this.lstPages.Add(new PTForm());
-            this.lstPages.Add(new ElectricalWiringFrom());
+            this.lstPages.Add(new ElectricalWiringForm());
             this.lstPages.Add(new PhaseSequenceForm());
             this.lstPages.Add(new MaxDemandForm());
             this.lstPages.Add(new MinMaxForm());
@@ -53,7 +53,7 @@ namespace RALNORIA.Settings
             this.lstPages.Add(new ModbusForm());
             this.lstPages.Add(new DigitalOutputBasicForm());
             this.lstPages.Add(new WifiForm());
-            this.lstPages.Add(new FrequencyFrom());
+            this.lstPages.Add(new FrequencyForm());
             this.lstPages.Add(new DefaultMenuForm());
             
             Config testConfig = new Config(1);
@@ -144,7 +144,7 @@ namespace RALNORIA.Settings
 
             if (this.con != null)
             {
-                this.clossing = true;
+                this.closing = true;
                 this.btnDisconnect.PerformClick();
                 e.Cancel = true;
             }
@@ -238,7 +238,7 @@ namespace RALNORIA.Settings
                                 this.UpdateConnection(false, false);
                                 this.con = null;
                                 
-                                if (this.clossing)
+                                if (this.closing)
                                 {
                                     this.Close();
                                 }
@@ -289,26 +289,26 @@ namespace RALNORIA.Settings
             }            
         }
         
-        private bool UpdateFormsFormConfig(Config config, bool updateDateTime)
+        private bool UpdateFormsFromConfig(Config config, bool updateDateTime)
         {
             foreach (IChild p in this.lstPages)
             {
-                p.UpdateFormFormConfig(config);
+                p.UpdateFormFromConfig(config);
             }
 
             if (updateDateTime)
             {
-                this.dtForm.UpdateFormFormConfig(config);
+                this.dtForm.UpdateFormFromConfig(config);
             }
 
             return true;
         }
 
-        private bool UpdateConfigFormForms(Config config)
+        private bool UpdateConfigFromForms(Config config)
         {
             foreach (IChild p in this.lstPages)
             {
-                p.UpdateConfigFormForm(config);
+                p.UpdateConfigFromForm(config);
             }
             
             return true;
@@ -344,7 +344,7 @@ namespace RALNORIA.Settings
                 }
                 else
                 {
-                    this.dtForm.UpdateFormFormConfig(write);
+                    this.dtForm.UpdateFormFromConfig(write);
                 }
             }
             , false);
@@ -369,7 +369,7 @@ namespace RALNORIA.Settings
                 {
                     if (read.ReadFromFile(dlg.FileName))
                     {
-                        this.UpdateFormsFormConfig(read, false);
+                        this.UpdateFormsFromConfig(read, false);
                         this.isLoadedFromDevice = false;
                         return;
                     }
@@ -392,7 +392,7 @@ namespace RALNORIA.Settings
             };
 
             Config write = new Config(this.ci.NetNumber);
-            this.UpdateConfigFormForms(write);
+            this.UpdateConfigFromForms(write);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -438,7 +438,7 @@ namespace RALNORIA.Settings
                 }
                 else
                 {
-                    this.UpdateFormsFormConfig(read, true);
+                    this.UpdateFormsFromConfig(read, true);
                     this.isLoadedFromDevice = true;
                 }                
             }
@@ -459,7 +459,7 @@ namespace RALNORIA.Settings
             }
                                     
             Config write = new Config(this.ci.NetNumber);
-            this.UpdateConfigFormForms(write);
+            this.UpdateConfigFromForms(write);
 
             Config read = new Config(this.ci.NetNumber);
             ushort pass = ushort.Parse(this.ci.Password);
@@ -553,7 +553,7 @@ namespace RALNORIA.Settings
                     {
                         if (read.ReadFromFile(tempFile))
                         {
-                            this.UpdateFormsFormConfig(read, false);
+                            this.UpdateFormsFromConfig(read, false);
                             this.isLoadedFromDevice = false;
                         }
                         else

@@ -6,9 +6,9 @@ using RALNORIA.Settings.ItemsForm;
 
 namespace RALNORIA.Settings.Forms
 {
-    public class ElectricalWiringFrom : BasicForm, IChild
+    public class ElectricalWiringForm : BasicForm, IChild
     {
-        public ElectricalWiringFrom()
+        public ElectricalWiringForm()
         {
             SetItems(new BaseItem[]
             {
@@ -33,7 +33,7 @@ namespace RALNORIA.Settings.Forms
         
         public string Title => Text;
              
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.ElectricalWiring = new ElectricalWiring()
             {
@@ -43,7 +43,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (!(config.ElectricalWiring is ElectricalWiring child))
             {

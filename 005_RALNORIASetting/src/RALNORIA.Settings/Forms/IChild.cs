@@ -10,8 +10,8 @@ namespace RALNORIA.Settings.Forms
 
         string Title { get; }
 
-        bool UpdateFormFormConfig(Config config);
+        bool UpdateFormFromConfig(Config config);
 
-        bool UpdateConfigFormForm(Config config);
+        bool UpdateConfigFromForm(Config config);
     }
 }

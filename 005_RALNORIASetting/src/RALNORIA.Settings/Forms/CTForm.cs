@@ -82,7 +82,7 @@ namespace RALNORIA.Settings.Forms
 
         public string Title => Text;
 
-        public bool UpdateConfigFormForm(Config config)
+        public bool UpdateConfigFromForm(Config config)
         {
             config.CT = new CT()
             {
@@ -96,7 +96,7 @@ namespace RALNORIA.Settings.Forms
             return true;
         }
 
-        public bool UpdateFormFormConfig(Config config)
+        public bool UpdateFormFromConfig(Config config)
         {
             if (config.CT == null)
             {
