@@ -54,7 +54,7 @@ namespace RALNORIA.Base.ModbusConnection.Com
         private Error error;
 
         private const int BUFFER_SIZE = 1000;
-        private MyWait waitRecieveAll;
+        private MyWait waitReceiveAll;
         SerialPort _serialPort;
         List<byte> answer;
 
@@ -156,18 +156,18 @@ namespace RALNORIA.Base.ModbusConnection.Com
 
                             if (bload == true)
                             {
-                                waitRecieveAll = new MyWait(timeout);
+                                waitReceiveAll = new MyWait(timeout);
 
-                                Thread threadForAnswer = new Thread(new ThreadStart(waitRecieveAll.Wait));
+                                Thread threadForAnswer = new Thread(new ThreadStart(waitReceiveAll.Wait));
                                 threadForAnswer.Start();
-                                while ((_serialPort != null) && !IsFinishedReceive(checker) && (waitRecieveAll.Aborted == false))
+                                while ((_serialPort != null) && !IsFinishedReceive(checker) && (waitReceiveAll.Aborted == false))
                                 {
                                     Thread.Sleep(50);
                                 }
 
-                                bool bTOut = waitRecieveAll.Aborted;
+                                bool bTOut = waitReceiveAll.Aborted;
                                 Thread.Sleep(50);
-                                waitRecieveAll.Aborted = true;
+                                waitReceiveAll.Aborted = true;
 
                                 if (bTOut == true)
                                     error = Error.TimeoutError;
